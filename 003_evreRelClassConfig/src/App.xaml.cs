@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace evreRelClassConfig
+{
+    public partial class App : Application
+    {
+    }
+}

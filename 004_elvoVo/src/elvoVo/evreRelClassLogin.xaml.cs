@@ -1,0 +1,108 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using evreRelClassMessage;
+using evreRelClassBase;
+using NetServer;
+using System.Collections.Generic;
+using System.Windows.Threading;
+
+namespace elvoVo
+{
+    public partial class evreRelClassLogin : Window
+    {
+        XMLHelper xmlConfig = new XMLHelper(evreRelClassBase.PathHelper.GetConfigFile(), "CONFIG");
+        private string userConfigFile = evreRelClassBase.PathHelper.GetUserConfigFile();
+        private DispatcherTimer timer;
+        public evreRelClassLogin()
+        {
+            InitializeComponent();
+            this.textBoxName.Text = XMLHelper.ReadXMLValue(this.userConfigFile, "USER", "USERNAME");
+            this.textBoxPassword.Password = XMLHelper.ReadXMLValue(this.userConfigFile, "USER", "USERPASSWORD");
+            if (!WindowController.GetInstance().isLogin)
+            {
+                alreadyLoginStackPanel.Visibility = Visibility.Collapsed;
+                loginStackPanel.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                alreadyLoginStackPanel.Visibility = Visibility.Visible;
+                loginStackPanel.Visibility = Visibility.Collapsed;
+            }
+            timer = new System.Windows.Threading.DispatcherTimer();
+            timer.Interval = new TimeSpan(0, 0, 3);
+            timer.Tick += new EventHandler(timer1_Tick);
+        }
+
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            string uploadUrl = XMLHelper.ReadXMLValue(this.userConfigFile, "USER", "UPLOADURL");
+            NetServer.ServerBusiness.SetServer(uploadUrl);
+        }
+
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            timer.Stop();
+            this.DialogResult = true;
+            this.Close();
+        }
+        private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            if (e.ButtonState == MouseButtonState.Pressed)
+            {
+                DragMove();
+            }
+        }
+        private async void btnLogin_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                WindowController.GetInstance().userName = this.textBoxName.Text;
+                WindowController.GetInstance().userPassword = this.textBoxPassword.Password;
+                ServerResponse response = await ServerBusiness.Login(WindowController.GetInstance().userName, WindowController.GetInstance().userPassword);
+                if (response.IsSuccessed && response.Content != null)
+                {
+                    var dict = (Dictionary<string, string>)response.Content;
+                    if (dict["successStatus"] == "true")
+                    {
+                        WindowController.GetInstance().isLogin = true;
+                        bool isSuccess = XMLHelper.WriteXMLValue(userConfigFile, "USER", "USERNAME", WindowController.GetInstance().userName);
+                        if (!isSuccess)
+                        {
+                            Extension.deleteFile(PathHelper.GetUserConfigFile());
+                            PathHelper.GetUserConfigFile();
+                        }
+                        XMLHelper.WriteXMLValue(userConfigFile, "USER", "USERNAME", WindowController.GetInstance().userName);
+                        XMLHelper.WriteXMLValue(userConfigFile, "USER", "USERPASSWORD", WindowController.GetInstance().userPassword);
+                        alreadyLoginStackPanel.Visibility = Visibility.Visible;
+                        loginStackPanel.Visibility = Visibility.Collapsed;
+                        timer.Start();
+                    }
+                    else
+                    {
+                        evreRelClassMessage.ErrorMessage.Show(dict["errorMsg"].ToString());
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                evreRelClassMessage.ErrorMessage.Show(ex.ToString());
+            }
+        }
+        private void btnClose_Click(object sender, MouseButtonEventArgs e)
+        {
+            this.DialogResult = false;
+            this.Close();
+        }
+
+        private void TextBlock_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            if (WindowController.GetInstance().isLogin)
+            {
+                alreadyLoginStackPanel.Visibility = Visibility.Collapsed;
+                loginStackPanel.Visibility = Visibility.Visible;
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace NetServer
+{
+    interface IDataRequestModule:IRequestModule
+    {
+        Task<ServerResponse> GetResponseAsync(ServerResponse response);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace NetServer
+{
+    interface IMultipleFilesRequestModule : IRequestModule
+    {
+        Dictionary<string, string> File { get; set; }
+    }
+}

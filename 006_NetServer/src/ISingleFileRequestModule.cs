@@ -1,0 +1,7 @@
+namespace NetServer
+{
+    interface ISingleFileRequestModule : IRequestModule
+    {
+        string UploadName { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace NetServer
+{
+    public class ServerResponse
+    {
+        public object Content;
+        public string Error;
+        public string RequestURL;
+        public bool IsSuccessed = false;
+    }
+}
