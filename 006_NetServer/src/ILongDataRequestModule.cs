@@ -1,0 +1,6 @@
+namespace NetServer
+{
+    interface ILongDataRequestModule : IRequestModule
+    {
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using zalneDor;
+using zalneDor.Models.CommandModels;
+using zalneDor.Models.DataModels;
+
+namespace Tests
+{
+    public class ZalneDorTests
+    {
+        [Fact]
+        public void ChannelValidationKeepsOneToNinetyNineAndSuggestsTheNearestBound()
+        {
+            Assert.True(Validations.ChannelValidation("新AP频道", 1).IsPassed);
+            Assert.True(Validations.ChannelValidation("新AP频道", 99).IsPassed);
+
+            Validation_Result low = Validations.ChannelValidation("新AP频道", 0);
+            Assert.False(low.IsPassed);
+            Assert.Equal("新AP频道超出下限", low.Error);
+            Assert.Equal(1, low.SuggestionValue);
+
+            Validation_Result high = Validations.ChannelValidation("新AP频道", 100);
+            Assert.False(high.IsPassed);
+            Assert.Equal("新AP频道超出上限", high.Error);
+            Assert.Equal(99, high.SuggestionValue);
+        }
+
+        [Fact]
+        public void ReceiverNumberValidationKeepsOneToEighty()
+        {
+            Assert.True(Validations.ReveicerNumberValidation("接收器", 80).IsPassed);
+            Assert.Equal(1, Validations.ReveicerNumberValidation("接收器", 0).SuggestionValue);
+            Validation_Result high = Validations.ReveicerNumberValidation("接收器", 81);
+            Assert.False(high.IsPassed);
+            Assert.Equal(80, high.SuggestionValue);
+        }
+
+        [Fact]
+        public void ErrorLogIsWrittenToTheLogsFolder()
+        {
+            string marker = Guid.NewGuid().ToString();
+            zalneDorController.GetInstance().WriteErrorLog("ZalneDorTests", marker);
+
+            string logDir = Path.Combine(Application.StartupPath, "Logs");
+            string line = Directory.GetFiles(logDir, "*.txt")
+                .SelectMany(f => ReadShared(f)).FirstOrDefault(l => l.Contains(marker));
+            Assert.NotNull(line);
+            Assert.EndsWith("Error In ZalneDorTests：" + marker, line);
+        }
+
+        [Fact]
+        public void ChannelCommandWithoutAReceiverReplyIsRefused()
+        {
+            // The old channel comes from the receiver's configuration reply; with none received
+            // the command is refused before anything reaches the port.
+            SendConfigCommandModel model = new SendConfigCommandModel()
+            {
+                CommandType = SendCommandType.ConfigChannel,
+                ConfigInfo = new ConfigDataModel() { Channel = 7 }
+            };
+            Assert.ThrowsAny<Exception>(() => zalneDorController.GetInstance().Send(model));
+        }
+
+        private static string[] ReadShared(string file)
+        {
+            using (FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (StreamReader reader = new StreamReader(fs))
+            {
+                return reader.ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            }
+        }
+    }
+}
