@@ -214,7 +214,8 @@ namespace evreRelClassBase
     public enum CursorControlSource
     {
         MouseControl,
-        PenControl
+        PenControl,
+        CardCursorMode
     }
 
 
