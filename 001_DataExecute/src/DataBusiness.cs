@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using TPTBase;
 using UNoteSDK;
+using evreRelClassBase;
+using UNoteCommExecute = zalneDor.zalneDorController;
 
 namespace DataExecute
 {
@@ -1248,7 +1250,7 @@ namespace DataExecute
                 if (UserDirectory == null)
                 {
                     // 从配置文件中读取目录值
-                    string userPath = XMLExecute.ReadXMLValue(PathExecute.GetConfigFile(), "CONFIG", "PATH");
+                    string userPath = XMLHelper.ReadXMLValue(PathHelper.GetConfigFile(), "CONFIG", "PATH");
                     // An empty or missing PATH entry in the config falls back to the application's
                     // default file path.
                     if (string.IsNullOrEmpty(userPath))

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 
 using TPTBase;
 using UNoteSDK;
+using UNoteCommExecute = zalneDor.zalneDorController;
 
 namespace DataExecute
 {
@@ -232,7 +233,7 @@ namespace DataExecute
 			try
 			{
 				//获取指定班级的学科表
-				DataTable dtCourseTable = UserData.GetInstance().Class[intClassIndex].Course;
+				DataTable dtCourseTable = DataControl.GetVaildClassDataByIndex(intClassIndex).Course;
 				//遍历学科数据表，保存到本地班级信息
 				foreach(DataRow drCourse in dtNewCourse.Rows)
 				{
@@ -254,7 +255,7 @@ namespace DataExecute
 						drCourseDate[DataConstant.NAME] = drCourse["name"];
 						drCourseDate[DataConstant.ENABLED] = "1";
                         // This is the same table as dtCourseTable, looked up again by index.
-                        UserData.GetInstance().Class[intClassIndex].Course.Rows.Add(drCourseDate);
+                        DataControl.GetVaildClassDataByIndex(intClassIndex).Course.Rows.Add(drCourseDate);
 					}
 				}
 			}
@@ -269,7 +270,7 @@ namespace DataExecute
         {
             try
             {
-                foreach (DataRow drCourse in UserData.GetInstance().Class[intClassIndex].Course.Rows)
+                foreach (DataRow drCourse in DataControl.GetVaildClassDataByIndex(intClassIndex).Course.Rows)
                 {
                     drCourse[DataConstant.ENABLED] = "0";
                 }
@@ -285,7 +286,7 @@ namespace DataExecute
 		{
 			try
 			{
-				DataTable dtStudentTable = UserData.GetInstance().Class[intClassIndex].Student;
+				DataTable dtStudentTable = DataControl.GetVaildClassDataByIndex(intClassIndex).Student;
 				//遍历学生数据表，保存到本地班级信息
 				foreach(DataRow drStudent in dtNewStudent.Rows)
 				{
@@ -305,7 +306,7 @@ namespace DataExecute
 						drStudentData[DataConstant.NAME] = drStudent["name"];
 						drStudentData[DataConstant.STUDENT_CODE] = drStudent[DataConstant.STUDENT_CODE];
 						drStudentData[DataConstant.ENABLED] = "1";
-                        UserData.GetInstance().Class[intClassIndex].Student.Rows.Add(drStudentData);
+                        DataControl.GetVaildClassDataByIndex(intClassIndex).Student.Rows.Add(drStudentData);
 					}
 				}
 			}
@@ -320,7 +321,7 @@ namespace DataExecute
         {
             try
             {
-                foreach (DataRow drStudent in UserData.GetInstance().Class[intClassIndex].Student.Rows)
+                foreach (DataRow drStudent in DataControl.GetVaildClassDataByIndex(intClassIndex).Student.Rows)
                 {
                     drStudent[DataConstant.ENABLED] = "0";
                 }
@@ -531,8 +532,8 @@ namespace DataExecute
                 // CourseName stay unset.
                 if (intCourseIndex > -1)
                 {
-                    //获取学科数据
-                    DataRow dr = classData.Course.Rows[intCourseIndex];
+                    //获取学科数据（序号为可用学科中的序号）
+                    DataRow dr = DataControl.GetVaildCourseData(classData)[intCourseIndex];
                     teachData.CourseID = dr[DataConstant.COURSEID].ToString();
                     teachData.CourseName = dr[DataConstant.NAME].ToString();
                 }
