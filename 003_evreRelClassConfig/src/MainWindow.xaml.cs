@@ -79,7 +79,7 @@ namespace evreRelClassConfig
         {
             switch (ConfigModel.ConfigType)
             {
-                case ConfigType.Update:
+                case ConfigType.Callback:
 
                     DataReceiveEvent uDataReceived =
                         delegate()
@@ -100,7 +100,7 @@ namespace evreRelClassConfig
                     base.Dispatcher.BeginInvoke(uDataReceived);
                     break;
 
-                case ConfigType.Response:
+                case ConfigType.Apply:
                     
                     DataReceiveEvent rDataReceived =
                         delegate()
@@ -112,14 +112,14 @@ namespace evreRelClassConfig
                                 // thread, so the window blocks for that half second.
                                 zalneDorController.GetInstance().Send(new SendCommonCommandModel()
                                 {
-                                    CommandType = SendCommandType.UpdateConfig
+                                    CommandType = SendCommandType.ConfigEnd
                                 });
 
                                 System.Threading.Thread.Sleep(500);
 
                                 zalneDorController.GetInstance().Send(new SendCommonCommandModel()
                                 {
-                                    CommandType = SendCommandType.Monitor
+                                    CommandType = SendCommandType.WriteBegin
                                 });
 
                                 switch (ConfigModel.DataType)
@@ -211,7 +211,7 @@ namespace evreRelClassConfig
 
                     zalneDorController.GetInstance().Send(new SendConfigCommandModel()
                     {
-                        CommandType = SendCommandType.ConfigReceiver,
+                        CommandType = SendCommandType.ConfigChannel,
                         ConfigInfo = configModel
                     });
 
@@ -228,7 +228,7 @@ namespace evreRelClassConfig
                     // fields.
                     zalneDorController.GetInstance().Send(new SendCommonCommandModel()
                     {
-                        CommandType = SendCommandType.Monitor
+                        CommandType = SendCommandType.WriteBegin
                     });
 
                     btnConfigReveiver.Content = TEXT_CONFIG;
