@@ -203,7 +203,8 @@ namespace elvoVo
                 }
                 catch (Exception ex)
                 {
-                    wordApp.Quit();
+                    Object oQuit = System.Reflection.Missing.Value;
+                    wordApp.Quit(ref oQuit, ref oQuit, ref oQuit);
                     wordApp = null;
                     GC.Collect();
                     throw new Exception("打开word文件错误：" + ex.Message);

@@ -60,7 +60,7 @@ namespace elvoVo
             System.Threading.Thread.Sleep(1000);
             //停止摄像头
             StopCamera();
-            mainWindow.toolMain.toolMidUp.ToolChilds.Where(b => b.ButtonType == evreRelClassBase.BaseControl.ToolBarButtonType.Camera).FirstOrDefault().IsChecked = false;
+            mainWindow.toolMain.toolMidUp.ToolChilds.Where(b => b.ButtonType.Equals(evreRelClassBase.BaseControl.ToolBarButtonType.Camera)).FirstOrDefault().IsChecked = false;
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace elvoVo
         private void btnClose_Click(object sender, RoutedEventArgs e)
         {
             System.Threading.Thread.Sleep(500);
-            mainWindow.toolMain.toolMidDown.ToolChilds.Where(b => b.ButtonType == evreRelClassBase.BaseControl.ToolBarButtonType.SmallBlackBoard).FirstOrDefault().IsChecked = false;
+            mainWindow.toolMain.toolMidDown.ToolChilds.Where(b => b.ButtonType.Equals(evreRelClassBase.BaseControl.ToolBarButtonType.SmallBlackboard)).FirstOrDefault().IsChecked = false;
             this.Close();
         }
         #region evreRelClass接收书写笔迹事件

@@ -49,7 +49,7 @@ namespace elvoVo.HomePageUserControls
             // The order of the Add calls below is the left-to-right order of the buttons in the
             // WrapPanel.
             ToggleButtonControl btnFluorescentPen = new ToggleButtonControl();
-            btnFluorescentPen.ButtonType = ToolBarButtonType.Fluorescentpen;
+            btnFluorescentPen.ButtonType = ToolBarButtonType.NiteWritePen;
             btnFluorescentPen.ButtonClickImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_Fluorescent-_click.png";
             btnFluorescentPen.ButtonImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_Fluorescent-_nor.png";
             btnFluorescentPen.ButtonIsOverImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_Fluorescent-_mov.png";
@@ -57,7 +57,7 @@ namespace elvoVo.HomePageUserControls
             btnFluorescentPen.ToolTip = "荧光笔";
             ToolChilds.Add(btnFluorescentPen);
             ToggleButtonControl btnPen = new ToggleButtonControl();
-            btnPen.ButtonType = ToolBarButtonType.Pen;
+            btnPen.ButtonType = ToolBarButtonType.WritePen;
             btnPen.ButtonClickImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_pen_click.png";
             btnPen.ButtonImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_pen_nor.png";
             btnPen.ButtonIsOverImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_pen_mov.png";
@@ -68,7 +68,7 @@ namespace elvoVo.HomePageUserControls
             btnPen.IsChecked = true;
             ToolChilds.Add(btnPen);
             ToggleButtonControl btnRubber = new ToggleButtonControl();
-            btnRubber.ButtonType = ToolBarButtonType.Rubber;
+            btnRubber.ButtonType = ToolBarButtonType.Ereaser;
             btnRubber.ButtonClickImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_rubber_click.png";
             btnRubber.ButtonImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_rubber_nor.png";
             btnRubber.ButtonIsOverImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_rubber_mov.png";
@@ -84,7 +84,7 @@ namespace elvoVo.HomePageUserControls
             btnMouse.ToolTip = "鼠标";
             ToolChilds.Add(btnMouse);
             ToggleButtonControl btnText = new ToggleButtonControl();
-            btnText.ButtonType = ToolBarButtonType.InsertText;
+            btnText.ButtonType = ToolBarButtonType.TextInsert;
             btnText.ButtonClickImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_text_click.png";
             btnText.ButtonImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_text_nor.png";
             btnText.ButtonIsOverImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_text_mov.png";
@@ -92,7 +92,7 @@ namespace elvoVo.HomePageUserControls
             btnText.ToolTip = "插入文本";
             ToolChilds.Add(btnText);
             ToggleButtonControl btnGraphics = new ToggleButtonControl();
-            btnGraphics.ButtonType = ToolBarButtonType.AddGraphics;
+            btnGraphics.ButtonType = ToolBarButtonType.ShapeDrawing;
             btnGraphics.ButtonClickImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_graphics_click.png";
             btnGraphics.ButtonImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_graphics_nor.png";
             btnGraphics.ButtonIsOverImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_graphics_mov.png";
@@ -100,7 +100,7 @@ namespace elvoVo.HomePageUserControls
             btnGraphics.ToolTip = "添加图形";
             ToolChilds.Add(btnGraphics);
             ToggleButtonControl btnTools = new ToggleButtonControl();
-            btnTools.ButtonType = ToolBarButtonType.Tool;
+            btnTools.ButtonType = ToolBarButtonType.Realia;
             btnTools.ButtonClickImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_tool_click.png";
             btnTools.ButtonImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_tool_nor.png";
             btnTools.ButtonIsOverImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_tool_mov.png";
@@ -108,7 +108,7 @@ namespace elvoVo.HomePageUserControls
             btnTools.ToolTip = "教具";
             ToolChilds.Add(btnTools);
             ToggleButtonControl btnBlackBoard = new ToggleButtonControl();
-            btnBlackBoard.ButtonType = ToolBarButtonType.BlackBoard;
+            btnBlackBoard.ButtonType = ToolBarButtonType.SmallBlackboard;
             btnBlackBoard.ButtonClickImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_blackboard_click.png";
             btnBlackBoard.ButtonImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_blackboard_nor.png";
             btnBlackBoard.ButtonIsOverImagePath = "/evreRelClassBase;component/Images/DownUCImages/button_blackboard_mov.png";
@@ -123,9 +123,9 @@ namespace elvoVo.HomePageUserControls
             {
                 foreach (ToggleButtonControl item in ToolChilds)
                 {
-                    // Every button is tagged ControlPosition.Up. Handlers that read Tag from the
+                    // Every button is tagged ControlPosition.ToolBarButtonType. Handlers that read Tag from the
                     // event source get this value.
-                    item.Tag = ControlPosition.Up;
+                    item.Tag = ControlPosition.ToolBarButtonType;
                     // Checked and Unchecked both go to the same handler, so ButtonClick fires on
                     // every state change. Listeners must read IsChecked on the source to tell the
                     // two apart.

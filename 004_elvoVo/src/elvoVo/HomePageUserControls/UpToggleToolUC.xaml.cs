@@ -67,7 +67,7 @@ namespace elvoVo.HomePageUserControls
             ToolChilds.Add(btnCamera);
 
             ToggleButtonControl btnTool = new ToggleButtonControl();
-            btnTool.ButtonType = ToolBarButtonType.Toolkit;
+            btnTool.ButtonType = ToolBarButtonType.Tool;
             btnTool.ButtonClickImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_toolkit_click.png";
             btnTool.ButtonImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_toolkit_nor.png";
             btnTool.ButtonIsOverImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_toolkit_mov.png";
@@ -85,7 +85,7 @@ namespace elvoVo.HomePageUserControls
             ToolChilds.Add(btnBackground);
 
             ToggleButtonControl btnEnd = new ToggleButtonControl();
-            btnEnd.ButtonType = ToolBarButtonType.End;
+            btnEnd.ButtonType = ToolBarButtonType.RecordEnd;
             btnEnd.ButtonClickImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_end_click.png";
             btnEnd.ButtonImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_end_nor.png";
             btnEnd.ButtonIsOverImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_end_mov.png";
@@ -97,7 +97,7 @@ namespace elvoVo.HomePageUserControls
             ToolChilds.Add(btnEnd);
 
             ToggleButtonControl btnEditor = new ToggleButtonControl();
-            btnEditor.ButtonType = ToolBarButtonType.Editor;
+            btnEditor.ButtonType = ToolBarButtonType.Edit;
             btnEditor.ButtonClickImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_editor_click.png";
             btnEditor.ButtonImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_editor_nor.png";
             btnEditor.ButtonIsOverImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_editor_mov.png";
@@ -107,7 +107,7 @@ namespace elvoVo.HomePageUserControls
 
 
             ToggleButtonControl btnResources = new ToggleButtonControl();
-            btnResources.ButtonType = ToolBarButtonType.Source;
+            btnResources.ButtonType = ToolBarButtonType.Recsource;
             btnResources.ButtonClickImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_resources_click.png";
             btnResources.ButtonImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_resources_nor.png";
             btnResources.ButtonIsOverImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_resources_mov.png";
@@ -116,7 +116,7 @@ namespace elvoVo.HomePageUserControls
             ToolChilds.Add(btnResources);
 
             ToggleButtonControl btninsert = new ToggleButtonControl();
-            btninsert.ButtonType = ToolBarButtonType.InsertImage;
+            btninsert.ButtonType = ToolBarButtonType.PicInsert;
             btninsert.ButtonClickImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_insert_click.png";
             btninsert.ButtonImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_insert_nor.png";
             btninsert.ButtonIsOverImagePath = "/evreRelClassBase;component/Images/UpUCImages/button_insert_mov.png";
@@ -131,9 +131,9 @@ namespace elvoVo.HomePageUserControls
             {
                 foreach (ToggleButtonControl item in ToolChilds)
                 {
-                    // Every button is tagged ControlPosition.Up. Handlers that read Tag from the
+                    // Every button is tagged ControlPosition.ToolBarButtonType. Handlers that read Tag from the
                     // event source get this value.
-                    item.Tag = ControlPosition.Up;
+                    item.Tag = ControlPosition.ToolBarButtonType;
                     // Checked and Unchecked both go to the same handler, so ButtonClick fires on
                     // every state change. Listeners must read IsChecked on the source to tell the
                     // two apart.

@@ -59,7 +59,7 @@ namespace elvoVo.HomeToolControls
                 {
                     // Uses points 0 and 1 as opposite ends of a diameter: for (0,0) and (6,8) the
                     // centre is (3,4) and the radius is 10/2 = 5.
-                    case DrawType.Cricle:
+                    case DrawType.Circle:
                         {
                             DrawingAttributes oldAttributes = drawingAttributes.Clone();
                             // 得到笔划的开始与结束点 
@@ -72,7 +72,7 @@ namespace elvoVo.HomeToolControls
                         break;
                     // The outline visits the points in the order 0,2,4,5,3,1 and then closes back
                     // to 0; at least six points are needed.
-                    case DrawType.FivePointedStar:
+                    case DrawType.Hexagon:
                         {
                             // 得到笔划的开始与结束点 
                             System.Windows.Point point1 = new System.Windows.Point(this.StylusPoints[0].X, this.StylusPoints[0].Y);
@@ -140,7 +140,7 @@ namespace elvoVo.HomeToolControls
                             drawingContext.DrawGeometry(null, new System.Windows.Media.Pen(System.Windows.Media.Brushes.Red, 2), g);
                         }
                         break;
-                    case DrawType.Line:
+                    case DrawType.SolidLine:
                         {
                             // 得到笔划的开始与结束点 
                             System.Windows.Point startPoint = new System.Windows.Point(this.StylusPoints[0].X, this.StylusPoints[0].Y);
@@ -150,7 +150,7 @@ namespace elvoVo.HomeToolControls
                         break;
                     // Only the DrawLine call with the dashed pen renders; the path built below is
                     // never drawn.
-                    case DrawType.DashLine:
+                    case DrawType.DottedLine:
                         {
                             // 得到笔划的开始与结束点 
                             System.Windows.Point startPoint = new System.Windows.Point(this.StylusPoints[0].X, this.StylusPoints[0].Y);
@@ -176,7 +176,7 @@ namespace elvoVo.HomeToolControls
                             drawingContext.DrawLine(p, startPoint, endPoint);
                         }
                         break;
-                    case DrawType.RightArrow:
+                    case DrawType.Arrow:
                         {
                             // 得到笔划的开始与结束点 
                             System.Windows.Point startPoint = new System.Windows.Point(this.StylusPoints[0].X, this.StylusPoints[0].Y);
@@ -202,7 +202,7 @@ namespace elvoVo.HomeToolControls
                         break;
                     // Rhombus and square both join four given points in order 0,1,2,3 and close;
                     // shape correctness depends entirely on how the caller placed them.
-                    case DrawType.Rombus:
+                    case DrawType.Parallelogram:
                         {
                             #region 菱形
                             // 得到笔划的开始与结束点 
@@ -231,7 +231,7 @@ namespace elvoVo.HomeToolControls
                             #endregion
                         }
                         break;
-                    case DrawType.Square:
+                    case DrawType.Trapezoid:
                         {
                             // 得到笔划的开始与结束点 
                             System.Windows.Point point1 = new System.Windows.Point(this.StylusPoints[0].X, this.StylusPoints[0].Y);

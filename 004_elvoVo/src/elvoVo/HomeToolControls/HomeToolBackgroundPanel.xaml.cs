@@ -82,7 +82,7 @@ namespace elvoVo.HomeToolControls
             if (CurrentHomeToolBackgroundPanel.BackGroundSelectedChange != null)
             {
                 //派发事件
-                CurrentHomeToolBackgroundPanel.BackGroundSelectedChange(CurrentHomeToolBackgroundPanel, BBBackGroundType.System, CurrentHomeToolBackgroundPanel.CurrentColor);
+                CurrentHomeToolBackgroundPanel.BackGroundSelectedChange(CurrentHomeToolBackgroundPanel, BBBackGroundType.ColorType, CurrentHomeToolBackgroundPanel.CurrentColor);
             }
         }
 
@@ -123,7 +123,7 @@ namespace elvoVo.HomeToolControls
             if (CurrentHomeToolBackgroundPanel.BackGroundSelectedChange != null)
             {
                 //派发事件
-                CurrentHomeToolBackgroundPanel.BackGroundSelectedChange(CurrentHomeToolBackgroundPanel, BBBackGroundType.ExampleImage, CurrentHomeToolBackgroundPanel.CurrentSysBgIndex);
+                CurrentHomeToolBackgroundPanel.BackGroundSelectedChange(CurrentHomeToolBackgroundPanel, BBBackGroundType.ImageType, CurrentHomeToolBackgroundPanel.CurrentSysBgIndex);
             }
         }
         #endregion
@@ -166,13 +166,13 @@ namespace elvoVo.HomeToolControls
             if (CurrentHomeToolBackgroundPanel.BackGroundSelectedChange != null)
             {
                 //派发事件
-                CurrentHomeToolBackgroundPanel.BackGroundSelectedChange(CurrentHomeToolBackgroundPanel, BBBackGroundType.LocalImage, CurrentHomeToolBackgroundPanel.CurrentLocalImageBgURI);
+                CurrentHomeToolBackgroundPanel.BackGroundSelectedChange(CurrentHomeToolBackgroundPanel, BBBackGroundType.LocalType, CurrentHomeToolBackgroundPanel.CurrentLocalImageBgURI);
             }
         }
         #endregion
 
 
-        public BBBackGroundType SelectedOption { get; set; } = BBBackGroundType.System;
+        public BBBackGroundType SelectedOption { get; set; } = BBBackGroundType.ColorType;
 
         /// <summary>
         /// obj must match the type: Color, int or string, or the cast throws InvalidCastException.
@@ -182,19 +182,19 @@ namespace elvoVo.HomeToolControls
         {
             switch(type)
             {
-                case BBBackGroundType.System:
+                case BBBackGroundType.ColorType:
                     {
                         this.tabPanel.SelectedIndex = 0;
                         this.CurrentColor = (System.Windows.Media.Color)obj;
                     }
                     break;
-                case BBBackGroundType.ExampleImage:
+                case BBBackGroundType.ImageType:
                     {
                         this.tabPanel.SelectedIndex = 1;
                         this.CurrentSysBgIndex = (int)obj;
                     }
                     break;
-                case BBBackGroundType.LocalImage:
+                case BBBackGroundType.LocalType:
                     {
                         this.tabPanel.SelectedIndex = 2;
                         this.CurrentLocalImageBgURI = (string)obj;
@@ -220,17 +220,17 @@ namespace elvoVo.HomeToolControls
             {
                 // 纯色背景
                 case 0:
-                    SelectedOption = BBBackGroundType.System;
+                    SelectedOption = BBBackGroundType.ColorType;
                     break;
 
                 // 图片背景
                 case 1:
-                    SelectedOption = BBBackGroundType.ExampleImage;
+                    SelectedOption = BBBackGroundType.ImageType;
                     break;
 
                 // 本地图片
                 case 2:
-                    SelectedOption = BBBackGroundType.LocalImage;
+                    SelectedOption = BBBackGroundType.LocalType;
                     break;
             }
             RoutedEventArgs newEventArgs = new RoutedEventArgs(HomeToolBackgroundPanel.TabItemChangeEvent, e.OriginalSource);
@@ -263,7 +263,7 @@ namespace elvoVo.HomeToolControls
                 if (BackGroundSelectedChange != null)
                 {
                     //派发事件
-                    BackGroundSelectedChange(this, BBBackGroundType.System, CurrentColor);
+                    BackGroundSelectedChange(this, BBBackGroundType.ColorType, CurrentColor);
                 }
             }
         }

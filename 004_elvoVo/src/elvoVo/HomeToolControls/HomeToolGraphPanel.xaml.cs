@@ -74,7 +74,7 @@ namespace elvoVo.HomeToolControls
                     // Button names and enum members differ here and below (btnTriangle to
                     // Trilateral, btnHexagon to Polygon, btnDiamond to Parallelogram), so match by
                     // Tag, not by spelling.
-                    _currentType = DrawType.Trilateral;
+                    _currentType = DrawType.Triangle;
                     tbCurrent.Content = "三角形";
                     NotifyInkcanvasEditModeChangeMethod(_currentType);
                 }
@@ -86,7 +86,7 @@ namespace elvoVo.HomeToolControls
                 }
                 else if (bu.Tag.ToString() == "btnHexagon")
                 {
-                    _currentType = DrawType.Polygon;
+                    _currentType = DrawType.Hexagon;
                     tbCurrent.Content = "多边形";
                     NotifyInkcanvasEditModeChangeMethod(_currentType);
                 }

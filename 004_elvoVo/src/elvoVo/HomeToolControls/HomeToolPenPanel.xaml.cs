@@ -13,7 +13,7 @@ namespace elvoVo.HomeToolControls
     {
         /// <summary>
         /// Callback signature: the object argument is a Color for PenAttributeType.Color and a
-        /// boxed double for PenAttributeType.Size.
+        /// boxed double for PenAttributeType.Stroke.
         /// </summary>
         public delegate void PenPanelClickPanel(PenAttributeType sender, object ChangeObj);
 
@@ -74,7 +74,7 @@ namespace elvoVo.HomeToolControls
             sb.IsSelected = true;
             if (PenAttributeChange != null)
             {
-                PenAttributeChange(PenAttributeType.Size, size);
+                PenAttributeChange(PenAttributeType.Stroke, size);
             }
         }
 

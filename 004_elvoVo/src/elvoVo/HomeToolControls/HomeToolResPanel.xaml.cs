@@ -8,6 +8,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using CustomImage = elvoVo.FormUserControls.CustomImage;
+using Path = System.IO.Path;
 
 
 namespace elvoVo.HomeToolControls
