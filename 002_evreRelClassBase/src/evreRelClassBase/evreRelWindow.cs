@@ -112,8 +112,7 @@ namespace evreRelClassBase
             // A double click on the title acts as the size toggle unless resizing is disabled.
             if (e.ClickCount >= 2 && this.ResizeMode != ResizeMode.NoResize)
             {
-                Button maximum = (Button)base.Template.FindName("btnMaximum", this);
-                maximum.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+                btnMaximum_Click(sender, e);
             }
         }
         /// <summary>

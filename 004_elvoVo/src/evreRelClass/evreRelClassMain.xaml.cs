@@ -151,9 +151,16 @@ namespace evreRelClass
 
         private void mainWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (video != null)
+            try
             {
-                StopRecord();
+                if (video != null)
+                {
+                    StopRecord();
+                }
+            }
+            catch (Exception ex)
+            {
+                zalneDorController.GetInstance().WriteErrorLog("StopRecord", ex.Message);
             }
             foreach (HotKeyModel model in hotKeys)
             {
@@ -321,6 +328,7 @@ namespace evreRelClass
                     if (setUpPanel == null)
                     {
                         setUpPanel = new HomeToolSetUppanel();
+                        setUpPanel.Closed += (s, args) => setUpPanel = null;
                     }
                     setUpPanel.Show();
                     setUpPanel.Activate();
@@ -715,6 +723,8 @@ namespace evreRelClass
                 }
                 catch (Exception ex)
                 {
+                    video = null;
+                    ToolButton(ToolBarButtonType.Record).IsChecked = false;
                     ErrorMessage.Show(ex.Message, "StartRecord");
                 }
             }
