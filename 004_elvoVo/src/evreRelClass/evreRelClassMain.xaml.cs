@@ -67,6 +67,7 @@ namespace evreRelClass
         private InterOp interOp = null;
         private DispatcherTimer trialTimer = null;
         private List<HotKeyModel> hotKeys = new List<HotKeyModel>();
+        private Dictionary<ToolBarButtonType, Popup> buttonPopups = null;
         #endregion
 
         public evreRelClassMain()
@@ -89,9 +90,12 @@ namespace evreRelClass
             graphPanel.NotifyInkcanvasEditModeChange = args => currentDrawType = args.CurrentType;
             backgroundPanel.BackGroundSelectedChange = backgroundPanel_BackGroundSelectedChange;
             toolPanel.ButtonClick = toolPanel_ButtonClick;
-            foreach (Popup popup in new[] { popBackground, popRes, popRealia, popTool })
+            buttonPopups = new Dictionary<ToolBarButtonType, Popup>() { { ToolBarButtonType.Background, popBackground },
+                { ToolBarButtonType.Recsource, popRes }, { ToolBarButtonType.Realia, popRealia }, { ToolBarButtonType.Tool, popTool } };
+            foreach (KeyValuePair<ToolBarButtonType, Popup> pair in buttonPopups)
             {
-                popup.Closed += (s, args) => UncheckByPopup((Popup)s);
+                // 面板关闭时按钮随之抬起
+                pair.Value.Closed += (s, args) => ToolButton(pair.Key).IsChecked = false;
             }
 
             // 画板与页
@@ -238,16 +242,10 @@ namespace evreRelClass
                         smallBlackBoard = ShowOrClose(smallBlackBoard, blnChecked, () => new evreRelClassSmallBlackBoard());
                         break;
                     case ToolBarButtonType.Background:
-                        popBackground.IsOpen = blnChecked;
-                        break;
                     case ToolBarButtonType.Recsource:
-                        popRes.IsOpen = blnChecked;
-                        break;
                     case ToolBarButtonType.Realia:
-                        popRealia.IsOpen = blnChecked;
-                        break;
                     case ToolBarButtonType.Tool:
-                        popTool.IsOpen = blnChecked;
+                        buttonPopups[type].IsOpen = blnChecked;
                         break;
                     case ToolBarButtonType.PicInsert:
                         if (blnChecked)
@@ -291,14 +289,6 @@ namespace evreRelClass
                 Dispatcher.BeginInvoke(new Action(() => { if (window.IsVisible) window.Close(); }));
             }
             return null;
-        }
-
-        private void UncheckByPopup(Popup popup)
-        {
-            ToolBarButtonType type = popup == popBackground ? ToolBarButtonType.Background
-                : popup == popRes ? ToolBarButtonType.Recsource
-                : popup == popRealia ? ToolBarButtonType.Realia : ToolBarButtonType.Tool;
-            ToolButton(type).IsChecked = false;
         }
 
         private void toolMain_HeadButtonClick(object sender, RoutedEventArgs e)
