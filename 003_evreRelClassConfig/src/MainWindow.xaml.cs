@@ -190,7 +190,7 @@ namespace evreRelClassConfig
                 // Non-numeric or out-of-range text throws here. The catch below restarts config
                 // mode, re-enables Clear and reports the error.
                 int channel = Convert.ToInt32(txtNewChannel.Text);
-                Validation_Result rslt = Validations.ReveicerNumberValidation("AP频道", channel);
+                Validation_Result rslt = Validations.ChannelValidation("AP频道", channel);
                 if (!rslt.IsPassed)
                 {
                     MessageBox.Show("错误: " + rslt.Error);

@@ -986,6 +986,8 @@ namespace evreRelClass
         #region ICommDeviceInterface 成员
         public void DeviceArrivaled()
         {
+            // 启动后才插入的接收器：如ConnectOpen一样开始接收
+            zalneDorController.GetInstance().Receive = true;
             USBChangeEvent handler = () => CompleteMessage.Show(COMPLETE.CONNECT_COM);
             Dispatcher.BeginInvoke(handler);
         }
