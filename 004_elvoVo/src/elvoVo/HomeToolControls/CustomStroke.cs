@@ -200,11 +200,11 @@ namespace elvoVo.HomeToolControls
 
                         }
                         break;
-                    // Rhombus and square both join four given points in order 0,1,2,3 and close;
-                    // shape correctness depends entirely on how the caller placed them.
+                    // Parallelogram and trapezoid both join four given points in order 0,1,2,3 and
+                    // close; shape correctness depends entirely on how the caller placed them.
                     case DrawType.Parallelogram:
                         {
-                            #region 菱形
+                            #region 平行四边形
                             // 得到笔划的开始与结束点 
                             System.Windows.Point point1 = new System.Windows.Point(this.StylusPoints[0].X, this.StylusPoints[0].Y);
                             System.Windows.Point point2 = new System.Windows.Point(this.StylusPoints[1].X, this.StylusPoints[1].Y);
@@ -275,8 +275,8 @@ namespace elvoVo.HomeToolControls
         /// <returns>图形外切矩形的左上角点</returns>
         private System.Windows.Point GetTheLeftTopPoint()
         {
-            // Keeps the point that is lower in X or in Y than the current pick, starting from
-            // MaxValue so the first point is always taken.
+            // Takes the least X and the least Y each on its own, starting from MaxValue so the
+            // first point sets both.
             if (null == this.StylusPoints)
                 throw new ArgumentNullException("StylusPoints");
 
@@ -284,8 +284,8 @@ namespace elvoVo.HomeToolControls
 
             foreach (System.Windows.Input.StylusPoint p in this.StylusPoints)
             {
-                if (p.X < point.X || p.Y < point.Y)
-                    point = p;
+                point.X = Math.Min(point.X, p.X);
+                point.Y = Math.Min(point.Y, p.Y);
             }
 
             return point.ToPoint();
@@ -308,8 +308,8 @@ namespace elvoVo.HomeToolControls
 
             foreach (System.Windows.Input.StylusPoint p in this.StylusPoints)
             {
-                if (p.X > point.X || p.Y > point.Y)
-                    point = p;
+                point.X = Math.Max(point.X, p.X);
+                point.Y = Math.Max(point.Y, p.Y);
             }
 
             return point.ToPoint();

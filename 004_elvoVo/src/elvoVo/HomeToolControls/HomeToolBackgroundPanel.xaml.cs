@@ -15,8 +15,8 @@ namespace elvoVo.HomeToolControls
     {
         #region 事件处理器
         /// <summary>
-        /// Called with the background kind and its value: a Color for System, an int index for
-        /// ExampleImage, a string path for LocalImage.
+        /// Called with the background kind and its value: a Color for ColorType, an int index for
+        /// ImageType, a string path for LocalType.
         /// </summary>
         public delegate void BackGroundSelectedChangeDelegate(object sender, BBBackGroundType type, object ChangeObj);//驱动BackGroudSelectedChange事件的委托类型
         /// <summary>
@@ -70,7 +70,7 @@ namespace elvoVo.HomeToolControls
                 return;
 
             // Other selectors reset the colour to this value; returning here keeps those resets
-            // from dispatching a System change.
+            // from dispatching a ColorType change.
             if ((System.Windows.Media.Color)e.NewValue == (System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#FF18311B"))
                 return;
 

@@ -71,9 +71,8 @@ namespace elvoVo.HomeToolControls
                 }
                 else if (bu.Tag.ToString() == "btnTriangle")
                 {
-                    // Button names and enum members differ here and below (btnTriangle to
-                    // Trilateral, btnHexagon to Polygon, btnDiamond to Parallelogram), so match by
-                    // Tag, not by spelling.
+                    // Button names and enum members differ here and below (btnTrapezium to
+                    // Trapezoid, btnDiamond to Parallelogram), so match by Tag, not by spelling.
                     _currentType = DrawType.Triangle;
                     tbCurrent.Content = "三角形";
                     NotifyInkcanvasEditModeChangeMethod(_currentType);
