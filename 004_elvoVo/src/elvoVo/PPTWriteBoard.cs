@@ -24,7 +24,8 @@ namespace elvoVo
             WindowStyle = WindowStyle.None;
             AllowsTransparency = true;
             Background = Brushes.Transparent;
-            Topmost = true;
+            // 不置顶：置顶的主窗口与工具条留在书写层之上
+            Topmost = false;
             ShowInTaskbar = false;
             WindowState = WindowState.Maximized;
             // 透明背景上需要一点底色，笔才能落在书写层上

@@ -49,6 +49,7 @@ namespace evreRelClass
         private Stroke shapeStroke = null;
         private ControlTransformHelper boardMover = null;
         private readonly List<StrokeCollection> pages = new List<StrokeCollection>();
+        private readonly Dictionary<StrokeCollection, UIElement[]> pageChildren = new Dictionary<StrokeCollection, UIElement[]>();
         private readonly Stack<StrokeCollection[]> undoStack = new Stack<StrokeCollection[]>();
         private readonly Stack<StrokeCollection[]> redoStack = new Stack<StrokeCollection[]>();
         private bool blnHistory = true;
@@ -97,6 +98,10 @@ namespace evreRelClass
                 // 面板关闭时按钮随之抬起
                 pair.Value.Closed += (s, args) => ToolButton(pair.Key).IsChecked = false;
             }
+            // 资源面板打开时画板接住拖放，关闭后回到工具条所示的模式
+            Brush modeBackground = null;
+            popRes.Opened += (s, args) => { modeBackground = inkBoard.Background; inkBoard.Background = boardBackground ?? BRUSH_DRAW; };
+            popRes.Closed += (s, args) => inkBoard.Background = modeBackground;
 
             // 画板与页
             blackBoardOP.BlackBoardOPUCClick = blackBoardOP_Click;
@@ -118,7 +123,10 @@ namespace evreRelClass
             HotKeySettingsManager.Instance.RegisterGlobalHotKeyEvent += RegisterGlobalHotKey;
             HotKeySettingsManager.Instance.RegisterGlobalHotKey(HotKeySettingsManager.Instance.LoadDefaultHotKey());
 
-            SetMouseMode();
+            // 工具条开始时按下的是笔：画板以笔开始，不打开笔的面板
+            inkBoard.DefaultDrawingAttributes = penAttributes;
+            inkBoard.EditingMode = InkCanvasEditingMode.Ink;
+            inkBoard.Background = BRUSH_DRAW;
             ConnectReceiver();
         }
 
@@ -379,11 +387,17 @@ namespace evreRelClass
                 case ToolBarButtonType.TextInsert:
                     inkBoard.EditingMode = InkCanvasEditingMode.None;
                     InsertText();
-                    break;
+                    return;
                 case ToolBarButtonType.ShapeDrawing:
                     inkBoard.EditingMode = InkCanvasEditingMode.None;
                     popGraph.IsOpen = true;
-                    break;
+                    return;
+            }
+            if (interOp != null && interOp.isPPTShow)
+            {
+                // 放映中笔、荧光笔与橡皮写在课件书写板上，画板如鼠标模式让点击落到书写板
+                inkBoard.EditingMode = InkCanvasEditingMode.None;
+                inkBoard.Background = boardBackground ?? Brushes.Transparent;
             }
         }
 
@@ -416,6 +430,7 @@ namespace evreRelClass
             {
                 case "pointE":
                     inkBoard.EditingMode = InkCanvasEditingMode.EraseByPoint;
+                    if (interOp != null) interOp.switchToErease();
                     break;
                 case "lineE":
                     inkBoard.EditingMode = InkCanvasEditingMode.EraseByStroke;
@@ -642,35 +657,50 @@ namespace evreRelClass
         }
 
         /// <summary>
-        /// 保存：画板的快照作为一页加入预览
+        /// 保存：画板上的页连同文本框与图片存为一页，新页加入预览，已存的页更新预览图
         /// </summary>
         private void SavePage()
         {
-            pages.Add(inkBoard.Strokes.Clone());
-            AddPreview();
+            pageChildren[inkBoard.Strokes] = inkBoard.Children.Cast<UIElement>().ToArray();
+            int index = pages.IndexOf(inkBoard.Strokes);
+            if (index < 0)
+            {
+                pages.Add(inkBoard.Strokes);
+            }
+            AddPreview(index);
         }
 
         /// <summary>
-        /// 新建空白页并显示
+        /// 画板上的页保存后，新建空白页并显示
         /// </summary>
         private void AddBlankPage()
         {
+            SavePage();
             StrokeCollection page = new StrokeCollection();
             pages.Add(page);
             SetBoardStrokes(page);
             inkBoard.Children.Clear();
-            AddPreview();
+            AddPreview(-1);
         }
 
         private void ShowPage(int index)
         {
-            if (index >= 0 && index < pages.Count)
+            if (index >= 0 && index < pages.Count && pages[index] != inkBoard.Strokes)
             {
+                SavePage();
                 SetBoardStrokes(pages[index]);
+                inkBoard.Children.Clear();
+                foreach (UIElement element in pageChildren[pages[index]])
+                {
+                    inkBoard.Children.Add(element);
+                }
             }
         }
 
-        private void AddPreview()
+        /// <summary>
+        /// 画板的快照：index小于0时作为新预览加入，否则换上第index页的预览图
+        /// </summary>
+        private void AddPreview(int index)
         {
             int width = Math.Max(1, (int)inkBoard.ActualWidth), height = Math.Max(1, (int)inkBoard.ActualHeight);
             RenderTargetBitmap bitmap = new RenderTargetBitmap(width, height, 96, 96, PixelFormats.Pbgra32);
@@ -682,9 +712,12 @@ namespace evreRelClass
                 encoder.Frames.Add(BitmapFrame.Create(bitmap));
                 encoder.Save(fs);
             }
-            CustomImage image = new CustomImage() { Stretch = Stretch.Uniform };
+            CustomImage image = index < 0 ? new CustomImage() { Stretch = Stretch.Uniform } : (CustomImage)previewViewer.GetPreview(index).Preview;
             image.AddImageFile(strFile);
-            previewViewer.AddPreview(image, "第" + pages.Count + "页");
+            if (index < 0)
+            {
+                previewViewer.AddPreview(image, "第" + pages.Count + "页");
+            }
         }
         #endregion
 
