@@ -37,6 +37,7 @@ namespace evreRelClass
         private static readonly Brush BRUSH_DRAW = new SolidColorBrush(Color.FromArgb(1, 255, 255, 255));
         private static readonly Color[] PEN_COLORS = { Colors.Red, Colors.Yellow, Colors.White };
         private static readonly double[] PEN_SIZES = { 1, 2.5, 3.5 };
+        private static readonly string WORK_FOLDER = Path.Combine(Path.GetTempPath(), "evreRelClass");    // 录像与预览图的工作目录
         private static readonly ToolBarButtonType[] DRAW_MODES = { ToolBarButtonType.WritePen, ToolBarButtonType.NiteWritePen,
             ToolBarButtonType.Ereaser, ToolBarButtonType.Mouse, ToolBarButtonType.TextInsert, ToolBarButtonType.ShapeDrawing };
 
@@ -115,7 +116,8 @@ namespace evreRelClass
             // 录制
             startRecord.IsVisibleChanged += startRecord_IsVisibleChanged;
             recordTimer.Tick += (s, args) => toolMain.lbRecordTime.Content = Extension.GetTimeFormMilSecond((int)recordWatch.ElapsedMilliseconds);
-            endRecordPanel = new HomeToolEndRecordPanel();
+            // 主窗口打开的窗口都归它所有：点过画板后也留在画板之上
+            endRecordPanel = new HomeToolEndRecordPanel() { Owner = this };
             endRecordPanel.ButtonClick += (s, args) => ToolButton(ToolBarButtonType.Record).IsChecked = true;
 
             // 热键
@@ -244,10 +246,10 @@ namespace evreRelClass
                         if (blnChecked) EndRecord();
                         break;
                     case ToolBarButtonType.Camera:
-                        cameraWindow = ShowOrClose(cameraWindow, blnChecked, () => new evreRelClassCamera());
+                        cameraWindow = ShowOrClose(cameraWindow, blnChecked, () => new evreRelClassCamera() { Owner = this });
                         break;
                     case ToolBarButtonType.SmallBlackboard:
-                        smallBlackBoard = ShowOrClose(smallBlackBoard, blnChecked, () => new evreRelClassSmallBlackBoard());
+                        smallBlackBoard = ShowOrClose(smallBlackBoard, blnChecked, () => new evreRelClassSmallBlackBoard() { Owner = this });
                         break;
                     case ToolBarButtonType.Background:
                     case ToolBarButtonType.Recsource:
@@ -325,8 +327,10 @@ namespace evreRelClass
                 case ToolBarBottmButtonType.SetUp:
                     if (setUpPanel == null)
                     {
-                        setUpPanel = new HomeToolSetUppanel();
+                        setUpPanel = new HomeToolSetUppanel() { Owner = this };
                         setUpPanel.Closed += (s, args) => setUpPanel = null;
+                        // 水印显示在画板之上，录制时一同录下；空文本即去掉水印
+                        setUpPanel.AddWaterEvent = (text, args) => tbWaterMark.Text = text;
                     }
                     setUpPanel.Show();
                     setUpPanel.Activate();
@@ -346,7 +350,7 @@ namespace evreRelClass
             }
             else
             {
-                new evreRelClassAbout().Show();
+                new evreRelClassAbout() { Owner = this }.Show();
             }
         }
         #endregion
@@ -705,7 +709,7 @@ namespace evreRelClass
             int width = Math.Max(1, (int)inkBoard.ActualWidth), height = Math.Max(1, (int)inkBoard.ActualHeight);
             RenderTargetBitmap bitmap = new RenderTargetBitmap(width, height, 96, 96, PixelFormats.Pbgra32);
             bitmap.Render(inkBoard);
-            string strFile = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "evreRelClass")).FullName, Guid.NewGuid().ToString("N"));
+            string strFile = Path.Combine(Directory.CreateDirectory(WORK_FOLDER).FullName, Guid.NewGuid().ToString("N"));
             using (FileStream fs = File.Create(strFile + ".png"))
             {
                 PngBitmapEncoder encoder = new PngBitmapEncoder();
@@ -764,12 +768,9 @@ namespace evreRelClass
                 VideoModule.VideoType[] types = { VideoModule.VideoType.FLV, VideoModule.VideoType.AVI, VideoModule.VideoType.MP4 };
                 string[] extensions = { ".flv", ".avi", ".mp4" };
                 int typeIndex = Math.Max(0, Math.Min(2, Convert.ToInt32(XMLHelper.ReadXMLValue(userConfigFile, "USER", "VIDEOTYPEINDEX"))));
-                string folder = XMLHelper.ReadXMLValue(userConfigFile, "USER", "VIDEOPATH");
+                // 录在工作目录，结束面板的保存与上传再把它放到VIDEOPATH
+                string folder = Directory.CreateDirectory(WORK_FOLDER).FullName;
                 string name = XMLHelper.ReadXMLValue(userConfigFile, "USER", "VIDEONAME");
-                if (!Directory.Exists(folder))
-                {
-                    folder = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
-                }
                 video = new VideoModule();
                 video.FileName = Path.Combine(folder, (string.IsNullOrEmpty(name) ? "微课" : name) + DateTime.Now.ToString("yyyyMMddHHmmss"));
                 strVideoFile = video.FileName + extensions[typeIndex];
@@ -785,7 +786,8 @@ namespace evreRelClass
                     System.Drawing.Rectangle screen = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
                     rect = new Rect(screen.X, screen.Y, screen.Width, screen.Height);
                 }
-                video.audioParam._audioIndex = Convert.ToInt32(XMLHelper.ReadXMLValue(userConfigFile, "USER", "AUDIOINDEX"));
+                // 录制内容：0 视频+音频，1 仅视频（不给录制器音频设备，-1）
+                video.audioParam._audioIndex = XMLHelper.ReadXMLValue(userConfigFile, "USER", "RECORDTYPE") == "1" ? -1 : Convert.ToInt32(XMLHelper.ReadXMLValue(userConfigFile, "USER", "AUDIOINDEX"));
                 video.audioParam._samRate = 44100;
                 video.audioParam._channel = 2;
                 video.videoParam._cropX = (int)rect.X;

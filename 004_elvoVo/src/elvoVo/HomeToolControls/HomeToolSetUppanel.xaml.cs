@@ -324,7 +324,7 @@ namespace elvoVo.HomeToolControls
             XMLHelper.WriteXMLValue(userConfigFile, "USER", "UPLOADURL", UpLoadUrl);
             XMLHelper.WriteXMLValue(userConfigFile, "USER", "RECORDMODE", VideoModeIndex.ToString());
             XMLHelper.WriteXMLValue(userConfigFile, "USER", "AUDIOINDEX", AudioSettingIndex.ToString());
-            // Writes the WaterMark property, which this class never assigns from tbWaterMark.
+            // Writes the WaterMark property, which tbWaterMark's two-way binding keeps up to date.
             XMLHelper.WriteXMLValue(userConfigFile, "USER", "WATERMARK", this.WaterMark);         
 
             // Full-screen mode overwrites the rectangle written above with zeros, so a later load
