@@ -116,7 +116,7 @@ namespace evreRelClass
             // 录制
             startRecord.IsVisibleChanged += startRecord_IsVisibleChanged;
             recordTimer.Tick += (s, args) => toolMain.lbRecordTime.Content = Extension.GetTimeFormMilSecond((int)recordWatch.ElapsedMilliseconds);
-            // 主窗口打开的窗口都归它所有：点过画板后也留在画板之上
+            // 主窗口打开的非模态窗口都归它所有：点过画板后也留在画板之上
             endRecordPanel = new HomeToolEndRecordPanel() { Owner = this };
             endRecordPanel.ButtonClick += (s, args) => ToolButton(ToolBarButtonType.Record).IsChecked = true;
 
