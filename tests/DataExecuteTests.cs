@@ -67,11 +67,14 @@ namespace Tests
 
             DataBusiness.LoadUser("u-01", "王老师", "wang", "secret");
             DataBusiness.SaveUser();
+            Assert.True(File.Exists(Path.Combine(data.Root, "wang", "User.dat")));
             UserData.SetInstance(new UserData());
             DataBusiness.LoadTempUser();
+            Assert.Equal(tempId, DataBusiness.GetUserID());
+            DataBusiness.LoadUser("u-01", "王老师", "wang", "secret");
             Assert.Equal("u-01", DataBusiness.GetUserID());
-            Assert.Equal("王老师", UserData.GetInstance().Name);
-            Assert.True(File.Exists(Path.Combine(data.Root, "临时教师", "User.dat")));
+            Assert.Equal("wang", UserData.GetInstance().LoginName);
+            DataBusiness.LoadTempUser();
         }
 
         [Fact]
@@ -152,6 +155,7 @@ namespace Tests
             DataBusiness.SetCurrentTeach(reloaded);
             DataBusiness.OutputCurrentTeach(output);
             Assert.True(File.Exists(Path.Combine(output.FullName, "Blackboards", "page1.png")));
+            Assert.Equal(folder.FullName, reloaded.Directory.FullName);
 
             TeachData imported = DataBusiness.LoadTeach(DataBusiness.GetTeachFile(output));
             DataBusiness.ImportTeach(imported, output, false);

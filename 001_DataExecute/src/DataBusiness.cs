@@ -748,12 +748,19 @@ namespace DataExecute
                 // 获取当前课程数据
                 TeachData teachData = ((TeachData)CurrentData);
 
-                // This reassigns the directory on the current lesson object itself. After an
-                // export, the current lesson points at the output directory.
+                // The stored copy names the save directory; the current lesson keeps its own.
+                DirectoryInfo diriCurrent = teachData.Directory;
                 teachData.Directory = diriSave;
 
                 // 设置用户课程数据
-                DataControl.SaveTeachData(teachData, GetTeachFile(diriSave));
+                try
+                {
+                    DataControl.SaveTeachData(teachData, GetTeachFile(diriSave));
+                }
+                finally
+                {
+                    teachData.Directory = diriCurrent;
+                }
             }
             catch (Exception ex)
             {
@@ -1246,8 +1253,8 @@ namespace DataExecute
         {
             try
             {
-                // 判断用户目录是否已经设置
-                if (UserDirectory == null)
+                // 判断用户目录是否已经为该登录名设置
+                if (UserDirectory == null || UserDirectory.Name != strLoginName)
                 {
                     // 从配置文件中读取目录值
                     string userPath = XMLHelper.ReadXMLValue(PathHelper.GetConfigFile(), "CONFIG", "PATH");
