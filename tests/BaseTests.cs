@@ -32,6 +32,10 @@ namespace Tests
             Assert.Equal("1.0", config.ReadXMLValue("version"));
             Assert.True(config.WriteXMLValue("PATH", dir));
             Assert.Equal(dir, XMLHelper.ReadXMLValue(file, "CONFIG", "PATH"));
+            XMLHelper root = new XMLHelper(file);
+            Assert.Equal("1.0", root.ReadXMLValue("VERSION"));
+            Assert.True(root.WriteXMLValue("VERSION", "2.0"));
+            Assert.Equal("2.0", config.ReadXMLValue("VERSION"));
 
             Assert.False(config.WriteXMLValue("MISSING", "x"));
             Assert.Equal(string.Empty, config.ReadXMLValue("MISSING"));

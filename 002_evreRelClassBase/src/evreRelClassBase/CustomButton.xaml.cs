@@ -18,10 +18,17 @@ namespace evreRelClassBase
         public CustomButton()
         {
             InitializeComponent();
+            base.IsEnabledChanged += new DependencyPropertyChangedEventHandler(CustomButton_IsEnabledChanged);
         }
         private void CustomButton_Loaded(object sender, RoutedEventArgs e)
         {
             OnStatusChanged();
+        }
+        private void CustomButton_IsEnabledChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            // Disabled buttons always show the arrow cursor.
+            base.Cursor = (bool)e.NewValue ? _Cursor : Cursors.Arrow;
+            this.OnEnableChanged(new EventArgs());
         }
 
 
@@ -87,17 +94,16 @@ namespace evreRelClassBase
         /// <param name="e"></param>
         protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
         {
-            // Order matters: status is restored first, then Click fires while IsPressed is still
-            // true, and only then is it cleared.
+            // Order matters: status is restored first, then Click fires only for a press made on
+            // the button, and only then is IsPressed cleared.
             if (!IsEnabled)
                 return;
 
             //更改为默认、悬停状态
             this.OnStatusChanged();
             //激发事件
-            this.OnClick();
-            // If the release happens outside the control, this line is not reached and IsPressed
-            // stays true until the next release over it.
+            if (this.IsPressed)
+                this.OnClick();
             this.IsPressed = false;
             base.OnMouseLeftButtonUp(e);
         }
@@ -122,7 +128,8 @@ namespace evreRelClassBase
             if (!IsEnabled)
                 return;
 
-            //取消样式变化
+            //取消样式变化，离开即取消按下
+            this.IsPressed = false;
             this.OnStatusChanged();
         }
 
@@ -457,10 +464,8 @@ namespace evreRelClassBase
             }
             set
             {
+                // The cursor and EnableChanged follow through IsEnabledChanged, however the state is set.
                 base.IsEnabled = value;
-                // Disabled buttons always show the arrow cursor.
-                base.Cursor = value ? _Cursor : Cursors.Arrow;
-                this.OnEnableChanged(new EventArgs());
             }
         }
         #endregion

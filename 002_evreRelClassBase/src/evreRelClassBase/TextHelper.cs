@@ -44,7 +44,7 @@ namespace evreRelClassBase
        /// </remarks>
        public static bool IsURL(string strTest)
        {
-           System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"[a-zA-z]+://[^\s]*");
+           System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"[a-zA-Z]+://[^\s]*");
            return regex.IsMatch(strTest);
        }
 
@@ -157,9 +157,7 @@ namespace evreRelClassBase
            }
            else
            {
-               // Inside the brackets '|' is a literal, so a single '|' also matches along with the
-               // two characters.
-               System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("^[男|女]$");
+               System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("^[男女]$");
                return regex.IsMatch(strTest);
            }
        }

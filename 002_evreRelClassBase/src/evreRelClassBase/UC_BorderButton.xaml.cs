@@ -28,10 +28,15 @@ namespace evreRelClassBase
             // Background is only computed on Loaded, so brushes set before loading take effect
             // without a mouse event.
             this.Loaded += new RoutedEventHandler(BorderButton_Loaded);
+            this.IsEnabledChanged += new DependencyPropertyChangedEventHandler(BorderButton_IsEnabledChanged);
         }
         private void BorderButton_Loaded(object sender, RoutedEventArgs e)
         {
             OnStatusChanged();
+        }
+        private void BorderButton_IsEnabledChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            OnEnableChanged(new EventArgs());
         }
 
         /// <summary>
@@ -58,8 +63,7 @@ namespace evreRelClassBase
         }
 
         /// <summary>
-        /// Nothing in this class calls this, so a change of IsEnabled does not repaint until the
-        /// next status change.
+        /// Called on every change of IsEnabled, so the background follows it at once.
         /// </summary>
         protected virtual void OnEnableChanged(EventArgs e)
         {

@@ -85,7 +85,7 @@ namespace evreRelClassBase
            // When Node is non-empty it is an XPath; if it matches nothing, SelectSingleNode
            // returns null and this line throws outside the try, so the caller gets the exception
            // rather than an empty string.
-           XmlNodeList nodelist = String.IsNullOrEmpty(Node) ? doc.ChildNodes : doc.SelectSingleNode(Node).ChildNodes;
+           XmlNodeList nodelist = String.IsNullOrEmpty(Node) ? doc.DocumentElement.ChildNodes : doc.SelectSingleNode(Node).ChildNodes;
            try
            {
                foreach (XmlNode nl in nodelist)
@@ -126,7 +126,7 @@ namespace evreRelClassBase
                doc.Load(strFilePath);
                // Unlike the read path, a bad Node path throws inside the try here, so it reports
                // false instead of an exception.
-               XmlNodeList nodelist = String.IsNullOrEmpty(Node) ? doc.ChildNodes : doc.SelectSingleNode(Node).ChildNodes;
+               XmlNodeList nodelist = String.IsNullOrEmpty(Node) ? doc.DocumentElement.ChildNodes : doc.SelectSingleNode(Node).ChildNodes;
 
                bool flag = false;
 

@@ -67,7 +67,7 @@ namespace evreRelClassBase
             evreRelWindow box = (evreRelWindow) d;
             // Before the template is applied the buttons cannot be found yet; Loaded applies the
             // current style later.
-            if (box.IsInitialized)
+            if (box.IsLoaded)
             {
                 box.TitleControlButtonStatusChange((ControlButtonStyle)e.NewValue);
             }

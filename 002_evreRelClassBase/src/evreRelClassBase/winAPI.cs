@@ -28,7 +28,7 @@ namespace evreRelClassBase
 
 		//读取鼠标的位置
         [DllImport("user32.dll")]
-        public static extern bool GetCursorPos(out System.Windows.Point pt);
+        public static extern bool GetCursorPos(out System.Drawing.Point pt);
 
 		//调用鼠标事件
         [DllImport("user32.dll")]

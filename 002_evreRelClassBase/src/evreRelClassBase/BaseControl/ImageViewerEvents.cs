@@ -175,6 +175,8 @@ namespace evreRelClassBase.BaseControl
             FrameworkElement ie = (FrameworkElement)sender;
             // A standard wheel notch (Delta 120) changes the rate by 0.1.
             double iMove = e.Delta / 1200d;
+            // With no lower limit the rate still stays above zero.
+            if (_MinRate <= 0 && _Rate + iMove <= 0) return;
             Rate += iMove;
             // Shifts by half of the growth so that zooming stays roughly centred.
             ie.Margin = new Thickness(SetX(ie, ControlOriginalWidth * -iMove / 2), SetY(ie, ControlOriginalHeight * -iMove / 2), 0, 0);
