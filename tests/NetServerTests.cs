@@ -61,6 +61,39 @@ namespace Tests
             Assert.Equal("12", knowledge[1]["id"]);
             Assert.Single(level);
             Assert.Equal("21", level[0]["id"]);
+
+            // The same answer as a server formats it, with spaces after colons and commas.
+            AnswerOnce("{\"knowledge\": [{\"id\": \"11\", \"name\": \"力学\"}, {\"id\": \"12\", \"name\": \"光学\"}], \"level\": [{\"id\": \"21\", \"name\": \"初级\"}]}\n");
+            tags = (Dictionary<string, object>)(await ServerBusiness.GetTag()).Content;
+            knowledge = (List<Dictionary<string, string>>)tags["knowledge"];
+            Assert.Equal(new[] { "力学", "光学" }, knowledge.ConvertAll(k => k["name"]));
+            Assert.Equal("12", knowledge[1]["id"]);
+            Assert.Equal("21", ((List<Dictionary<string, string>>)tags["level"])[0]["id"]);
+        }
+
+        /// <summary>
+        /// Points ServerBusiness at a listener that gives one connection this answer.
+        /// </summary>
+        private static void AnswerOnce(string answer)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            ServerBusiness.SetServer("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/dc");
+            Task.Run(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (NetworkStream stream = client.GetStream())
+                {
+                    int ends = 0, b;
+                    while (ends < 4 && (b = stream.ReadByte()) >= 0)
+                        ends = b == (ends % 2 == 0 ? 13 : 10) ? ends + 1 : 0;
+                    byte[] data = System.Text.Encoding.UTF8.GetBytes(answer);
+                    byte[] head = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + data.Length + "\r\nConnection: close\r\n\r\n");
+                    stream.Write(head, 0, head.Length);
+                    stream.Write(data, 0, data.Length);
+                }
+                listener.Stop();
+            });
         }
 
         [Fact]

@@ -147,7 +147,7 @@ namespace NetServer
             webRequest.Method = "POST";
             webRequest.Timeout = 60000;
 
-            if (request.File.Count > 0)
+            if (request.File.Count > 0 || (request.Parameter != null && request.Parameter.Count > 0))
             {
                 Stream requestStream = webRequest.GetRequestStream();
                 UploadHeader(ref requestStream, request.Parameter, strBoundary);
@@ -195,7 +195,7 @@ namespace NetServer
                 sbuildParaString.Append("=");
                 sbuildParaString.Append(withBlock.Value == null ? string.Empty : Uri.EscapeDataString(withBlock.Value));
             }
-            return sbuildParaString.ToString().Substring(1);
+            return sbuildParaString.Length == 0 ? string.Empty : sbuildParaString.ToString().Substring(1);
         }
         private static string GetRequestHeader(string strUploadName, string strFilePath)
         {
@@ -284,7 +284,7 @@ namespace NetServer
                         strNode = strJson.Substring(1, iIndex - 1);
 
                         lstResult.Add(GetJsonDictionary(strNode));
-                        strJson = strJson.Substring(iIndex + 2);
+                        strJson = strJson.Substring(iIndex + 2).TrimStart();
                     }
                     catch
                     {
@@ -305,7 +305,7 @@ namespace NetServer
 
                 Dictionary<string, string> dicJson = new Dictionary<string, string>();
 
-                strJson = strJson.Replace("\"", string.Empty);
+                strJson = strJson.Replace("\"", string.Empty).Trim();
                 if (strJson.Substring(0, 1).Equals("[") || strJson.Substring(0, 1).Equals("{"))
                 {
                     strJson = strJson.Substring(1, strJson.Length - 2);//去除左右括号
@@ -324,8 +324,8 @@ namespace NetServer
                         try
                         {
                             iIndex = strJson.IndexOf(':');
-                            strKey = strJson.Substring(0, iIndex);
-                            strJson = strJson.Substring(iIndex + 1);
+                            strKey = strJson.Substring(0, iIndex).Trim();
+                            strJson = strJson.Substring(iIndex + 1).TrimStart();
                             blnKey = false;
                             continue;
                         }
@@ -378,7 +378,7 @@ namespace NetServer
                                 iIndex = strJson.IndexOf(',');
                                 if (iIndex.Equals(-1))
                                 {//已到尾
-                                    strVal = strJson;
+                                    strVal = strJson.Trim();
                                     if (strVal.Equals("null")) { strVal = string.Empty; }
 
                                     dicJson.Add(strKey, strVal);
@@ -386,7 +386,7 @@ namespace NetServer
                                 }
                                 else
                                 {
-                                    strVal = strJson.Substring(0, iIndex);
+                                    strVal = strJson.Substring(0, iIndex).Trim();
                                     if (strVal.Equals("null")) { strVal = string.Empty; }
 
                                     dicJson.Add(strKey, strVal);
@@ -425,7 +425,7 @@ namespace NetServer
 
                     for (int i = 1; i < strRows.Count(); i++)
                     {
-                        string[] strCels = strRows[i].Substring(0, strRows[i].Length - 2).Split(',');
+                        string[] strCels = strRows[i].Substring(0, strRows[i].IndexOf('}')).Split(',');
                         dtFiles.Rows.Add();
                         for (int j = 0; j < strCels.Count(); j++)
                         {

@@ -4,7 +4,7 @@
 // DATAFOLDER/users.txt   one user a line: loginName password
 // DATAFOLDER/tags.txt    one tag a line: knowledge|level,id,name
 // Uploads are stored in DATAFOLDER/uploads, each with a .txt beside it holding the sent fields.
-// Answers are compact JSON (no spaces, no trailing newline), as NetServer's JSON reader needs.
+// Answers are compact JSON (no spaces, no trailing newline).
 using System;
 using System.Collections.Generic;
 using System.IO;
