@@ -128,10 +128,10 @@ namespace VideoCaptureTool {
         public int vDeviceCount;
 
         //定义指定分辨率的图像宽度数组
-        private int deviceWidths;
+        private int[] deviceWidths;
 
         //定义指定分辨率的图像高度数组
-        private int deviceHeights;
+        private int[] deviceHeights;
 
         //声明结构Point，定义鼠标的位置坐标
         private Point mousePosition;
@@ -169,7 +169,7 @@ namespace VideoCaptureTool {
 
         //视频输入设备的分辨率宽度数组和高度数组
         [DllImport("screen_saver.dll")]
-        public static extern void GetDeviceResolutions(int vDeviceIndex, ref int deviceWidths, ref int deviceHeights);
+        public static extern void GetDeviceResolutions(int vDeviceIndex, [Out] int[] deviceWidths, [Out] int[] deviceHeights);
 
         //创建流媒体服务
         [DllImport("screen_saver.dll")]
@@ -283,8 +283,11 @@ namespace VideoCaptureTool {
         {
             try
             {
-                //获取视频设备指定分辨率的高度数组和宽度数组
-                GetDeviceResolutions(vDeviceIndex, ref deviceWidths, ref deviceHeights);
+                //获取视频设备指定分辨率的高度数组和宽度数组，每个分辨率一项
+                int resolutionCount = GetDeviceResolutionCount(vDeviceIndex);
+                deviceWidths = new int[resolutionCount];
+                deviceHeights = new int[resolutionCount];
+                GetDeviceResolutions(vDeviceIndex, deviceWidths, deviceHeights);
             }
             catch (Exception ex)
             {
