@@ -111,8 +111,8 @@ namespace elvoVo
                 {
                     string defaultPath = folderBrowserDialog.SelectedPath;
                 
-                    // The recording is deleted whether the copy succeeds or fails, so it never
-                    // stays in the recording location.
+                    // The recording is deleted only once it was copied; a failed copy keeps it and
+                    // leaves the panel open.
                     if (Extension.copy(VideoPath, defaultPath))
                     {
                         Extension.deleteFile(VideoPath);
@@ -121,7 +121,7 @@ namespace elvoVo
                      else
                      {
                         evreRelClassMessage.ErrorMessage.Show("复制失败");
-                        Extension.deleteFile(VideoPath); //关掉录制，文件就不要了
+                        return;
                      }
                 }
                 else
@@ -130,7 +130,7 @@ namespace elvoVo
                     return;
                 }
 
-                // Reached after success or copy failure; a missing folder returns earlier and
+                // Reached after success; a copy failure or a missing folder returns earlier and
                 // leaves the panel open.
                 this.Visibility = Visibility.Hidden;
             }
@@ -149,7 +149,7 @@ namespace elvoVo
                         else
                         {
                             evreRelClassMessage.ErrorMessage.Show("复制失败");
-                            Extension.deleteFile(VideoPath); //关掉录制，文件就不要了
+                            return;
                         }
 
                     }

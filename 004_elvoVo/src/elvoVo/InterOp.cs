@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Core;
@@ -112,6 +113,11 @@ namespace elvoVo
         private Microsoft.Office.Interop.Excel.Application excelApp = null;
         private Microsoft.Office.Interop.Excel.Workbook excelWorkbook = null;
         private Process pr = null;
+
+        /// <summary>
+        /// Processes already running when startFileProcess began; the close sweep leaves them alone.
+        /// </summary>
+        private int[] otherProcessIds = new int[0];
         public const string FILTER_DOCUMENT = "课件(*.ppt;*.pptx;*.doc;*.docx)|*.ppt;*.pptx;*.doc;*.docx|所有文件(All)|*.*";
         IntPtr currentPPTWindow = IntPtr.Zero;
 
@@ -184,6 +190,7 @@ namespace elvoVo
                 // Only an empty name stops here; a null OfficeFileName goes on.
                 return;
             }
+            otherProcessIds = Process.GetProcesses().Select(p => p.Id).ToArray();
             ////打开word文件
             if (Type == FileType.WORD)
             {
@@ -204,7 +211,10 @@ namespace elvoVo
                 catch (Exception ex)
                 {
                     Object oQuit = System.Reflection.Missing.Value;
-                    wordApp.Quit(ref oQuit, ref oQuit, ref oQuit);
+                    if (wordApp != null)
+                    {
+                        wordApp.Quit(ref oQuit, ref oQuit, ref oQuit);
+                    }
                     wordApp = null;
                     GC.Collect();
                     throw new Exception("打开word文件错误：" + ex.Message);
@@ -279,7 +289,10 @@ namespace elvoVo
                 }
                 catch (Exception ex)
                 {
-                    excelApp.Quit();
+                    if (excelApp != null)
+                    {
+                        excelApp.Quit();
+                    }
                     excelApp = null;
                     GC.Collect();
                     throw new Exception("打开excel出错：" + ex.Message);
@@ -297,7 +310,8 @@ namespace elvoVo
                 }
                 catch (Exception ex)
                 {
-                    pr.Kill();
+                    // The process never started, so there is nothing to kill.
+                    pr.Dispose();
                     pr = null;
                     GC.Collect();
                     throw new Exception("打开文件出错" + ex.Message);
@@ -427,7 +441,9 @@ namespace elvoVo
                                 switchToNitePen();
                                 break;
                             case PPTModeType.Erase:
+                                bool blnStrokeEraser = !isPointEraserMemory;
                                 switchToErease();
+                                if (blnStrokeEraser) ToswitchToErease();
                                 break;
                         }
                     }
@@ -444,9 +460,10 @@ namespace elvoVo
         /// </summary>
         public void killFileProcess()
         {
-            // Only the PPT path of the string constructor sets _isPPTLoad. For Word, Excel and
-            // other files this returns here and none of the close steps run.
-            if (!_isPPTLoad)
+            // Only the PPT path of the string constructor sets _isPPTLoad, so a presentation that
+            // was never loaded has nothing to close. Word, Excel and other files go on to their
+            // own close steps.
+            if (Type == FileType.PPT && !_isPPTLoad)
             {
                 return;
             }
@@ -518,11 +535,13 @@ namespace elvoVo
                 }
                 // 关闭后台PPT进程
                 Process[] prs = Process.GetProcesses();
-                // This ends every running process named POWERPNT, EXCEL or WINWORD, matching the
-                // open type, including ones this class did not start. It runs after the Quit calls
-                // above so lingering processes also end.
+                // This ends the processes named POWERPNT, EXCEL or WINWORD, matching the open type,
+                // that were started after startFileProcess began; ones already running then are
+                // left alone. It runs after the Quit calls above so lingering processes also end.
                 foreach (Process p in prs)
                 {
+                    if (otherProcessIds.Contains(p.Id))
+                        continue;
                     if (p.ProcessName == "POWERPNT" && p != null && Type == FileType.PPT)
                     {
                         p.Kill();
@@ -545,6 +564,8 @@ namespace elvoVo
                 // after a failed Quit.
                 foreach (Process p in prs)
                 {
+                    if (otherProcessIds.Contains(p.Id))
+                        continue;
                     if (p.ProcessName == "POWERPNT" && p != null && Type == FileType.PPT)
                     {
                         p.Kill();
@@ -606,7 +627,9 @@ namespace elvoVo
                                     switchToNitePen();
                                     break;
                                 case PPTModeType.Erase:
+                                    bool blnStrokeEraser = !isPointEraserMemory;
                                     switchToErease();
+                                    if (blnStrokeEraser) ToswitchToErease();
                                     break;
                             }
                         }
@@ -662,7 +685,9 @@ namespace elvoVo
                                     switchToNitePen();
                                     break;
                                 case PPTModeType.Erase:
+                                    bool blnStrokeEraser = !isPointEraserMemory;
                                     switchToErease();
+                                    if (blnStrokeEraser) ToswitchToErease();
                                     break;
                             }
                         }
@@ -922,7 +947,7 @@ namespace elvoVo
                     pptBoard.ToStrokeErase();
                     isPointEraserMemory = false;
 
-                    CurrentPPTMode = PPTModeType.NitePen;
+                    CurrentPPTMode = PPTModeType.Erase;
                     SetForegroundWindow(new System.Windows.Interop.WindowInteropHelper(pptBoard).Handle);
                 }
             }
@@ -962,7 +987,7 @@ namespace elvoVo
                     // set by ToswitchToErease.
                     isPointEraserMemory = true;
 
-                    CurrentPPTMode = PPTModeType.NitePen;
+                    CurrentPPTMode = PPTModeType.Erase;
                     SetForegroundWindow(new System.Windows.Interop.WindowInteropHelper(pptBoard).Handle);
 
                     if (pptBoard.PPTCurrentPage < pptPresSet.SlideShowWindow.View.Slide.SlideIndex)
@@ -1262,13 +1287,13 @@ namespace elvoVo
             }
             if (NewMode != null)
             {
-                // EraseByStroke maps to switchToErease, which sets point erasing on the board.
+                // EraseByStroke maps to ToswitchToErease, which sets stroke erasing on the board.
                 // InkAndGesture maps to the highlighter and Ink to the pen. Modes not listed leave
                 // the board unchanged.
                 switch (NewMode)
                 {
                     case System.Windows.Controls.InkCanvasEditingMode.EraseByStroke:
-                        this.switchToErease();
+                        this.ToswitchToErease();
                         break;
                     case System.Windows.Controls.InkCanvasEditingMode.None:
                         this.switchToMouse();

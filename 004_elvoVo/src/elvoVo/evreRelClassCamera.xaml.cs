@@ -47,6 +47,7 @@ namespace elvoVo
             {
                 evreRelClassMessage.ErrorMessage.Show(ex.ToString());
             }
+            if (videoDevices != null)
             foreach (AForge.Video.DirectShow.FilterInfo device in videoDevices)
             {
                 this.videoDevicesName.Add(device.Name);
@@ -125,6 +126,7 @@ namespace elvoVo
                         videoSource.DesiredFrameSize = new System.Drawing.Size(180, 180);
                         sourcePlayer.VideoSource = this.videoSource;
                         sourcePlayer.Start();
+                        break;
                     }
                     catch
                     {
@@ -161,6 +163,7 @@ namespace elvoVo
             string filename = folderPath + DateTime.Now.ToString("yyyyMMdd HHmmss") + ".bmp";
             //将照片保存到指定路径
             b.Save(filename);
+            b.Dispose();
             //停止截取摄像头的图像（为了提高效率）
             videoSource.NewFrame -= new AForge.Video.NewFrameEventHandler(videoSource_NewFrame);
         }

@@ -6,6 +6,8 @@ using evreRelClassMessage;
 using evreRelClassBase;
 using NetServer;
 using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows.Threading;
 
 namespace elvoVo
@@ -19,7 +21,7 @@ namespace elvoVo
         {
             InitializeComponent();
             this.textBoxName.Text = XMLHelper.ReadXMLValue(this.userConfigFile, "USER", "USERNAME");
-            this.textBoxPassword.Password = XMLHelper.ReadXMLValue(this.userConfigFile, "USER", "USERPASSWORD");
+            this.textBoxPassword.Password = UnprotectPassword(XMLHelper.ReadXMLValue(this.userConfigFile, "USER", "USERPASSWORD"));
             if (!WindowController.GetInstance().isLogin)
             {
                 alreadyLoginStackPanel.Visibility = Visibility.Collapsed;
@@ -74,7 +76,7 @@ namespace elvoVo
                             PathHelper.GetUserConfigFile();
                         }
                         XMLHelper.WriteXMLValue(userConfigFile, "USER", "USERNAME", WindowController.GetInstance().userName);
-                        XMLHelper.WriteXMLValue(userConfigFile, "USER", "USERPASSWORD", WindowController.GetInstance().userPassword);
+                        XMLHelper.WriteXMLValue(userConfigFile, "USER", "USERPASSWORD", ProtectPassword(WindowController.GetInstance().userPassword));
                         alreadyLoginStackPanel.Visibility = Visibility.Visible;
                         loginStackPanel.Visibility = Visibility.Collapsed;
                         timer.Start();
@@ -90,6 +92,29 @@ namespace elvoVo
                 evreRelClassMessage.ErrorMessage.Show(ex.ToString());
             }
         }
+        /// <summary>
+        /// The remembered password is stored encrypted for the Windows user (DPAPI), never as plain text.
+        /// </summary>
+        private static string ProtectPassword(string strPassword)
+        {
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(strPassword), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// A stored value that can't be decrypted for this user fills in no password.
+        /// </summary>
+        private static string UnprotectPassword(string strStored)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(strStored), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return string.Empty;
+            }
+        }
+
         private void btnClose_Click(object sender, MouseButtonEventArgs e)
         {
             this.DialogResult = false;

@@ -38,6 +38,7 @@ namespace elvoVo
             InitializeComponent();
             zalneDorController.GetInstance().WriteDataReceived -= evreRelClass_WriteDataReceived;
             zalneDorController.GetInstance().WriteDataReceived += evreRelClass_WriteDataReceived;
+            this.Closed += (s, e) => zalneDorController.GetInstance().WriteDataReceived -= evreRelClass_WriteDataReceived;
         }
         #endregion 方法
 

@@ -89,8 +89,7 @@ namespace elvoVo
                 }
                 string foldPath = XMLHelper.ReadXMLValue(userConfigFile, "USER", "VIDEOPATH");
              
-                // The source video is deleted whether the copy succeeds or fails, so on failure
-                // the recording is lost.
+                // The source video is deleted only once it was copied; on failure it stays.
                 if (Extension.copy(VideoPath, foldPath))
                 {
                     Extension.deleteFile(VideoPath);
@@ -98,7 +97,6 @@ namespace elvoVo
                 else
                 {
                     ErrorMessage.Show("复制失败");
-                    Extension.deleteFile(VideoPath);
                     return;
                 }
                 WindowController.GetInstance().videoName = textBoxName.Text;

@@ -49,11 +49,13 @@ namespace elvoVo.FormUserControls {
                 // FileMode.Open throws if the file is missing; the catch then leaves Source and
                 // FilePath unchanged.
                 ImageStream = new FileStream(strImagePath, FileMode.Open);
+                // Set as soon as the stream is open, so ImageDispose deletes the .tmp even when
+                // decoding fails.
+                FilePath = strImagePath;
                 imageSource.BeginInit();
                 imageSource.StreamSource = ImageStream;
                 imageSource.EndInit();
                 this.Source = imageSource;
-                FilePath = strImagePath;
             }
             catch (Exception ex) 
             {

@@ -135,6 +135,8 @@ namespace elvoVo.FormUserControls {
 
 
             plPreview.Children.Clear();
+            intSelectIndex = -1;
+            intRowIndex = -1;
         }
 
         private void GotoRow(int intIndex) {

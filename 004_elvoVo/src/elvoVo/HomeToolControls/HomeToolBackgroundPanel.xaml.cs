@@ -76,6 +76,10 @@ namespace elvoVo.HomeToolControls
 
             HomeToolBackgroundPanel CurrentHomeToolBackgroundPanel = (HomeToolBackgroundPanel)d;
             //更新图片选择
+            CurrentHomeToolBackgroundPanel.btnBg1.IsSelected = false;
+            CurrentHomeToolBackgroundPanel.btnBg2.IsSelected = false;
+            CurrentHomeToolBackgroundPanel.btnBg3.IsSelected = false;
+            CurrentHomeToolBackgroundPanel.btnBg4.IsSelected = false;
             CurrentHomeToolBackgroundPanel.CurrentSysBgIndex = 0;
             //更新本地图片选择
             CurrentHomeToolBackgroundPanel.CurrentLocalImageBgURI = string.Empty;

@@ -95,8 +95,8 @@ namespace elvoVo.HomeToolControls
                 ErrorMessage.Show(ee.ToString());
             }
             
-            // If enumeration threw above, audioDevices is still null and this loop throws after
-            // the error message is shown.
+            // If enumeration threw above, audioDevices is still null and the list stays empty.
+            if (audioDevices != null)
             foreach (AForge.Video.DirectShow.FilterInfo device in audioDevices)
             {
                 audioDevicesName.Add(device.Name);
@@ -316,10 +316,12 @@ namespace elvoVo.HomeToolControls
             {
                 Extension.deleteFile(PathHelper.GetUserConfigFile());
                 PathHelper.GetUserConfigFile();
+                XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEORECT", LanlaLinCommon.CommonCapSize.X+","+LanlaLinCommon.CommonCapSize.Y+","+LanlaLinCommon.CommonCapSize.Width+","+LanlaLinCommon.CommonCapSize.Height);
             }
             XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEOPATH", VideoPath);
             XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEONAME", VideoName);
             XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEOTYPEINDEX", VideoTypeIndex.ToString());
+            XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEOISMOUSECAPTURE", (IsMouseCapture == true).ToString());
             XMLHelper.WriteXMLValue(userConfigFile, "USER", "RECORDTYPE", RecordTypeIndex.ToString());
             XMLHelper.WriteXMLValue(userConfigFile, "USER", "UPLOADURL", UpLoadUrl);
             XMLHelper.WriteXMLValue(userConfigFile, "USER", "RECORDMODE", VideoModeIndex.ToString());

@@ -43,9 +43,9 @@ namespace elvoVo.HomeToolControls
         }
 
         /// <summary>
-        /// The value is decremented after BeginInvoke queues the lambda, so the lambda may read an
-        /// already decremented value. Ticks show 3, 2, 1, then at 0 the timer stops and the control
-        /// collapses, about 4 seconds after Start.
+        /// The value is read and decremented only on the Dispatcher, one tick after another. Ticks
+        /// show 3, 2, 1, then at 0 the timer stops and the control collapses, about 4 seconds after
+        /// Start.
         /// </summary>
         private void timer_Elapsed(object sender, ElapsedEventArgs e)
         {
@@ -59,10 +59,9 @@ namespace elvoVo.HomeToolControls
                     this.Visibility = Visibility.Collapsed;
                 }
                 else
-                    this.tbTime.Text = "请准备，" + cout + "秒后开始录制";
+                    this.tbTime.Text = "请准备，" + cout-- + "秒后开始录制";
             };
             this.Dispatcher.BeginInvoke(show);
-            cout--;
         }
     }
 }
