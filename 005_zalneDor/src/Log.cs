@@ -31,10 +31,13 @@ namespace zalneDor
         /// <returns></returns>
         public static Log GetInstance()
         {
-            // Not locked, so two threads arriving first could each create an instance and a file.
-            if (instance == null)
+            // Locked, so two threads arriving first still create one instance and one file.
+            lock (instanceLock)
             {
-                instance = new Log();
+                if (instance == null)
+                {
+                    instance = new Log();
+                }
             }
             return instance;
         }
@@ -67,8 +70,9 @@ namespace zalneDor
                 {
                     // Example line: "2024-01-02 03:04:05.007 text", with milliseconds padded to
                     // three digits.
-                    swLog.WriteLine(DateTime.Now.ToString(FORMAT_LOGTIME)
-                        + "." + DateTime.Now.Millisecond.ToString().PadLeft(3, '0') + " " + strMessage);
+                    DateTime dtNow = DateTime.Now;
+                    swLog.WriteLine(dtNow.ToString(FORMAT_LOGTIME)
+                        + "." + dtNow.Millisecond.ToString().PadLeft(3, '0') + " " + strMessage);
                 }
 
                 return true;
@@ -247,6 +251,7 @@ namespace zalneDor
 
         #region Attribute
         private static Log instance;
+        private static readonly object instanceLock = new object();
         StreamWriter swLog;
         private const string LOG_PATH = @"Logs";                // 日志路径
         private const string LOG_EXTENSION = @".txt";           // 日志扩展名

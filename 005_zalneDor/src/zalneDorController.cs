@@ -177,8 +177,11 @@ namespace zalneDor
         {
             try
             {
-                // 发送消息
-                Usb.SendMessage(strMsg, USBController.BAUDRATE_COMMON);
+                // 发送消息；端口未打开或写入失败时报告失败
+                if (!Usb.SendMessage(strMsg, USBController.BAUDRATE_COMMON))
+                {
+                    throw Log.GetException(Log.NormalException.SendMessage, "串口写入失败");
+                }
             }
             catch (Exception e)
             {
@@ -203,12 +206,11 @@ namespace zalneDor
                 string ExceptionSource = string.Empty;
                 switch (ex.Source)
                 {
+                    // A failed write arrives here too, raised by the SendMessage wrapper above.
                     case "SendMessage":
                         ex = Log.GetException(Log.NormalException.Send, "发送请求失败：" + ex.Message);
                         break;
                     case "GetCommandStatus":
-                        // USBController.SendMessage returns false instead of throwing, so a failed
-                        // write does not reach this handler.
                         ex = Log.GetInstance().WriteException(Log.NormalException.Send, ex, (int)model.CommandType);
                         break;
                     default:
@@ -610,16 +612,19 @@ namespace zalneDor
             }
             try
             {
-                configModel = new DeviceConfigCommandModel();
-                configModel.DataType = EnumDataConverter.GetDataType(lstConfig[0]);
+                // Built whole before it is stored, so Send never sees a half-built model and a
+                // failed reply leaves the previous one in place.
+                DeviceConfigCommandModel newConfigModel = new DeviceConfigCommandModel();
+                newConfigModel.DataType = EnumDataConverter.GetDataType(lstConfig[0]);
                 //ConfigType
-                configModel.ConfigType = EnumDataConverter.GetConfigType(lstConfig[2]);
+                newConfigModel.ConfigType = EnumDataConverter.GetConfigType(lstConfig[2]);
                 //ConfigData
-                configModel.Channel = lstConfig[4];
+                newConfigModel.Channel = lstConfig[4];
                 ConfigDataModel model = new ConfigDataModel();
                 // Byte [1] becomes the receiver number and byte [3] the channel. Only Receiver
                 // frames are supported; others throw from CreateNew.
-                configModel.ConfigData = model.CreateNew(configModel.DataType, lstConfig[1], lstConfig[3]);
+                newConfigModel.ConfigData = model.CreateNew(newConfigModel.DataType, lstConfig[1], lstConfig[3]);
+                configModel = newConfigModel;
 
                 if (ConfigDataReceived != null)
                 {
