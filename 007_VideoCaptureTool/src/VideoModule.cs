@@ -284,7 +284,7 @@ namespace VideoCaptureTool {
             try
             {
                 //获取视频设备指定分辨率的高度数组和宽度数组，每个分辨率一项
-                int resolutionCount = GetDeviceResolutionCount(vDeviceIndex);
+                int resolutionCount = SGetDeviceResolutionCount(vDeviceIndex);
                 deviceWidths = new int[resolutionCount];
                 deviceHeights = new int[resolutionCount];
                 GetDeviceResolutions(vDeviceIndex, deviceWidths, deviceHeights);

@@ -311,12 +311,13 @@ namespace elvoVo.HomeToolControls
         /// </summary>
         private void apply()
         {
-            bool bl=XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEORECT", LanlaLinCommon.CommonCapSize.X+","+LanlaLinCommon.CommonCapSize.Y+","+LanlaLinCommon.CommonCapSize.Width+","+LanlaLinCommon.CommonCapSize.Height);
+            string strRect = LanlaLinCommon.CommonCapSize.X+","+LanlaLinCommon.CommonCapSize.Y+","+LanlaLinCommon.CommonCapSize.Width+","+LanlaLinCommon.CommonCapSize.Height;
+            bool bl=XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEORECT", strRect);
             if (!bl)
             {
                 Extension.deleteFile(PathHelper.GetUserConfigFile());
                 PathHelper.GetUserConfigFile();
-                XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEORECT", LanlaLinCommon.CommonCapSize.X+","+LanlaLinCommon.CommonCapSize.Y+","+LanlaLinCommon.CommonCapSize.Width+","+LanlaLinCommon.CommonCapSize.Height);
+                XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEORECT", strRect);
             }
             XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEOPATH", VideoPath);
             XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEONAME", VideoName);
