@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Xunit;
 using zalneDor;
@@ -62,6 +65,32 @@ namespace Tests
                 ConfigInfo = new ConfigDataModel() { Channel = 7 }
             };
             Assert.ThrowsAny<Exception>(() => zalneDorController.GetInstance().Send(model));
+        }
+
+        [Fact]
+        public void ReceiverConfigurationReplyWithANewChannelIsStored()
+        {
+            // The serial port's device watcher needs WMI, which Mono lacks, so the controller gets
+            // its receive buffer without the port's constructor.
+            zalneDorController controller = new zalneDorController();
+            FieldInfo usb = typeof(zalneDorController).GetField("Usb", BindingFlags.NonPublic | BindingFlags.Instance);
+            usb.SetValue(controller, FormatterServices.GetUninitializedObject(usb.FieldType));
+            MethodInfo receive = typeof(zalneDorController).GetMethod("ExecuteUSBReceiveData", BindingFlags.NonPublic | BindingFlags.Instance);
+            List<int> channels = new List<int>();
+            zalneDorController.ExecuteConfigEvent onConfig = m => channels.Add(m.ConfigData.Channel);
+            controller.ConfigDataReceived += onConfig;
+            try
+            {
+                // Start byte, receiver 1, configuration-apply type, channel, end byte.
+                receive.Invoke(controller, new object[] { new byte[] { 0xFA, 1, 6, 3, 3, 0xFF } });
+                receive.Invoke(controller, new object[] { new byte[] { 0xFA, 1, 6, 3, 3, 0xFF } });
+                receive.Invoke(controller, new object[] { new byte[] { 0xFA, 1, 6, 7, 7, 0xFF } });
+            }
+            finally
+            {
+                controller.ConfigDataReceived -= onConfig;
+            }
+            Assert.Equal(new[] { 3, 7 }, channels);
         }
 
         private static string[] ReadShared(string file)

@@ -12,6 +12,6 @@ namespace zalneDor
         /// <summary>
         /// 笔
         /// </summary>
-        Write = 2,
+        Write = 1,
     }
 }

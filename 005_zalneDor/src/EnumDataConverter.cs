@@ -44,8 +44,8 @@ namespace zalneDor
         /// <returns>出口：数据源类型</returns>
         internal static int GetDataTypeCode(int intStatus)
         {
-            // Frame start bytes sit 0xFA above the DataSourceType values; a start byte of 0xFB
-            // maps to type 1.
+            // Frame start bytes sit 0xFA above the DataSourceType values; the pen's start byte
+            // 0xFB maps to Write.
             return intStatus - 0xFA;
         }
 

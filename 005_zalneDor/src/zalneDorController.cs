@@ -603,10 +603,10 @@ namespace zalneDor
         /// <param name="lstConfig"></param>
         private void ExecuteConfigData(List<byte> lstConfig)
         {
-            // A reply with the same ConfigType as the stored one is skipped, so repeated replies
-            // raise ConfigDataReceived only once.
+            // A reply with the same ConfigType and channel as the stored one is skipped, so repeated
+            // replies raise ConfigDataReceived only once.
             ConfigType eType = EnumDataConverter.GetConfigType(lstConfig[2]);
-            if (configModel != null && configModel.ConfigType == eType)
+            if (configModel != null && configModel.ConfigType == eType && configModel.ConfigData.Channel == lstConfig[3])
             {
                 return;
             }

@@ -21,8 +21,8 @@ namespace evreRelClassBase
         }
 
         /// <summary>
-        /// Defaults to OK, so a window closed by any route that sets no result (for example Alt+F4)
-        /// reports OK.
+        /// Set in the constructor: a window closed by a route that sets no result (for example
+        /// Alt+F4) reports CANCEL when it has a cancel choice, else OK.
         /// </summary>
         internal Messages.Response Result = Messages.Response.OK;            //响应结果
         /// <summary>
@@ -45,6 +45,7 @@ namespace evreRelClassBase
             // Only an exactly empty string hides the cancel button; a null or whitespace caption
             // still counts as showing it.
             blnCancel = (strNo != string.Empty);
+            Result = blnCancel ? Messages.Response.CANCEL : Messages.Response.OK;
             //设置提示的类型
             string iconName = string.Empty;
             // Any icon not listed leaves iconName empty, so the URI points at the image folder
