@@ -11,7 +11,7 @@ namespace VideoCaptureTool {
         /// <summary>
         /// 运行视频截屏得到句柄
         /// </summary>
-        public IntPtr runTemp;
+        public IntPtr screenSaverHandle;
 
         /// <summary>
         /// 文件名
@@ -301,25 +301,25 @@ namespace VideoCaptureTool {
             try
             {
                 // Exactly one of the three format flags is set to 1 for each type. A value outside
-                // the three enum members matches no branch, so runTemp keeps its previous handle,
+                // the three enum members matches no branch, so screenSaverHandle keeps its previous handle,
                 // or IntPtr.Zero if nothing was ever created.
                 if (type.Equals(VideoType.FLV))
                 {
                     // The native parameter order is isMp4, isFlv, isAvi, so FLV sets the middle
                     // flag: 0, 1, 0.
-                    runTemp = RtmpScreen_Create(0, 1, 0, FileName); //建立了一个名称为文件名称的FLV文件
+                    screenSaverHandle = RtmpScreen_Create(0, 1, 0, FileName); //建立了一个名称为文件名称的FLV文件
                 }
 
                 if (type.Equals(VideoType.MP4))
                 {
                     // MP4 sets the first flag: 1, 0, 0.
-                    runTemp = RtmpScreen_Create(1, 0, 0, FileName); //建立了一个名称为文件名称的MP4文件
+                    screenSaverHandle = RtmpScreen_Create(1, 0, 0, FileName); //建立了一个名称为文件名称的MP4文件
                 }
 
                 if (type.Equals(VideoType.AVI))
                 {
                     // AVI sets the last flag: 0, 0, 1.
-                    runTemp = RtmpScreen_Create(0, 0, 1, FileName); //建立了一个名称为文件名称的AVI文件
+                    screenSaverHandle = RtmpScreen_Create(0, 0, 1, FileName); //建立了一个名称为文件名称的AVI文件
                 }
             }
             catch (Exception ex)
@@ -442,11 +442,11 @@ namespace VideoCaptureTool {
         }
 
         //回收资源
-        public void DisPose()
+        public void Dispose()
         {
-            // Deletes whatever handle runTemp currently holds. runTemp is left unchanged
+            // Deletes whatever handle screenSaverHandle currently holds. It is left unchanged
             // afterwards, so a second call passes the same handle again.
-            Screen_Delete(runTemp);
+            Screen_Delete(screenSaverHandle);
         }
     }
 }

@@ -20,11 +20,11 @@ namespace Tests
             video.videoParam._fps = 25;
 
             video.Screen_Create(type);
-            video.Screen_Start(video.runTemp, video.audioParam, video.videoParam, video.camParam);
-            video.Screen_Pause(video.runTemp);
-            video.Screen_Start(video.runTemp, video.audioParam, video.videoParam, video.camParam);
-            video.Screen_Stop(video.runTemp);
-            video.DisPose();
+            video.Screen_Start(video.screenSaverHandle, video.audioParam, video.videoParam, video.camParam);
+            video.Screen_Pause(video.screenSaverHandle);
+            video.Screen_Start(video.screenSaverHandle, video.audioParam, video.videoParam, video.camParam);
+            video.Screen_Stop(video.screenSaverHandle);
+            video.Dispose();
             video.Enviroment_Clean();
 
             string[] files = Directory.GetFiles(folder);

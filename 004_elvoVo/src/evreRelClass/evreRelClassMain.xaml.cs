@@ -800,7 +800,7 @@ namespace evreRelClass
                 video.Screen_Create(types[typeIndex]);
                 recordWatch.Reset();
             }
-            video.Screen_Start(video.runTemp, video.audioParam, video.videoParam, video.camParam);
+            video.Screen_Start(video.screenSaverHandle, video.audioParam, video.videoParam, video.camParam);
             recordWatch.Start();
             recordTimer.Start();
             ToolButton(ToolBarButtonType.RecordEnd).IsEnabled = true;
@@ -813,7 +813,7 @@ namespace evreRelClass
             {
                 return;
             }
-            video.Screen_Pause(video.runTemp);
+            video.Screen_Pause(video.screenSaverHandle);
             recordWatch.Stop();
             recordTimer.Stop();
         }
@@ -841,8 +841,8 @@ namespace evreRelClass
 
         private void StopRecord()
         {
-            video.Screen_Stop(video.runTemp);
-            video.DisPose();
+            video.Screen_Stop(video.screenSaverHandle);
+            video.Dispose();
             video.Enviroment_Clean();
             video = null;
             recordWatch.Stop();
