@@ -4,7 +4,7 @@ namespace NetServer
 {
     interface IRequestModule
     {
-        WebResquestType RequestType { get; }
+        WebRequestType RequestType { get; }
 
         string RequestURL { get; }
 

@@ -6,7 +6,7 @@ namespace NetServer
 {
     static class ModuleReflector
     {
-        private static Dictionary<WebResquestType, IRequestModule> dicMoudle = null;
+        private static Dictionary<WebRequestType, IRequestModule> dicModule = null;
 
         /// <summary>
         ///   返回指定类型对应接口数据
@@ -14,14 +14,14 @@ namespace NetServer
         /// <typeparam name="T"></typeparam>
         /// <param name="type"></param>
         /// <returns></returns>
-        public static T GetRequestModule<T>(WebResquestType type) where T : IRequestModule
+        public static T GetRequestModule<T>(WebRequestType type) where T : IRequestModule
         {
-            if (dicMoudle == null)
+            if (dicModule == null)
             {
-                dicMoudle = GetModules();
+                dicModule = GetModules();
             }
             
-            IRequestModule module = dicMoudle[type];
+            IRequestModule module = dicModule[type];
             if (module.GetType().GetInterfaces().Contains(typeof(T)))//有指定接口
             {
                 return (T)module;
@@ -32,9 +32,9 @@ namespace NetServer
 
 
 
-        private static Dictionary<WebResquestType, IRequestModule> GetModules()
+        private static Dictionary<WebRequestType, IRequestModule> GetModules()
         {
-            Dictionary<WebResquestType, IRequestModule> dicResult = new Dictionary<WebResquestType,IRequestModule>();
+            Dictionary<WebRequestType, IRequestModule> dicResult = new Dictionary<WebRequestType,IRequestModule>();
             Func<Type, IRequestModule> fun = p => p.GetConstructor(Type.EmptyTypes).Invoke(null) as IRequestModule;
 
             foreach (IRequestModule module in GetAllTypeWithInterface<IRequestModule>().Select(fun))

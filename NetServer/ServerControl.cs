@@ -188,36 +188,36 @@ namespace NetServer
             }
 
             StringBuilder sbuildParaString = new StringBuilder();
-            foreach (KeyValuePair<string, string> withBlock in dicPara)
+            foreach (KeyValuePair<string, string> kvpPara in dicPara)
             {
                 sbuildParaString.Append("&");
-                sbuildParaString.Append(withBlock.Key);
+                sbuildParaString.Append(kvpPara.Key);
                 sbuildParaString.Append("=");
-                sbuildParaString.Append(withBlock.Value == null ? string.Empty : Uri.EscapeDataString(withBlock.Value));
+                sbuildParaString.Append(kvpPara.Value == null ? string.Empty : Uri.EscapeDataString(kvpPara.Value));
             }
             return sbuildParaString.Length == 0 ? string.Empty : sbuildParaString.ToString().Substring(1);
         }
         private static string GetRequestHeader(string strUploadName, string strFilePath)
         {
-            StringBuilder strHeadr = new StringBuilder();
-            strHeadr.Append("Content-Disposition: form-data; name=\"");
-            strHeadr.Append(strUploadName);
-            strHeadr.Append("\"; filename=\"");
-            strHeadr.Append(Path.GetFileName(strFilePath));
-            strHeadr.Append("\"");
-            strHeadr.Append("\r\n");
-            strHeadr.Append("Content-Type: ");
-            strHeadr.Append("application/octet-stream");
-            strHeadr.Append("\r\n");
-            strHeadr.Append("\r\n");
-            return strHeadr.ToString();
+            StringBuilder sbuildHeader = new StringBuilder();
+            sbuildHeader.Append("Content-Disposition: form-data; name=\"");
+            sbuildHeader.Append(strUploadName);
+            sbuildHeader.Append("\"; filename=\"");
+            sbuildHeader.Append(Path.GetFileName(strFilePath));
+            sbuildHeader.Append("\"");
+            sbuildHeader.Append("\r\n");
+            sbuildHeader.Append("Content-Type: ");
+            sbuildHeader.Append("application/octet-stream");
+            sbuildHeader.Append("\r\n");
+            sbuildHeader.Append("\r\n");
+            return sbuildHeader.ToString();
         }
         private static void UploadHeader(ref Stream requestStream, Dictionary<string, string> dicPara, string strBoundary)
         {
             string postTemplate = "\r\n--" + strBoundary + "\r\nContent-Disposition: form-data; name=\"{0}\";\r\n\r\n{1}";
-            foreach (KeyValuePair<string, string> withBlock in dicPara)
+            foreach (KeyValuePair<string, string> kvpPara in dicPara)
             {
-                string strPostData = string.Format(postTemplate, withBlock.Key, withBlock.Value);
+                string strPostData = string.Format(postTemplate, kvpPara.Key, kvpPara.Value);
                 byte[] btData = Encoding.UTF8.GetBytes(strPostData);
                 requestStream.Write(btData, 0, btData.Length);
             }

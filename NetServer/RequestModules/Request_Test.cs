@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using NetServer;
 using System.Collections.Generic;
 
 namespace NetServer.RequestModules
@@ -12,11 +11,11 @@ namespace NetServer.RequestModules
     {
         private ServerResponse serverResponse = null;
 
-        public WebResquestType RequestType
+        public WebRequestType RequestType
         {
             get
             {
-                return WebResquestType.Test;
+                return WebRequestType.Test;
             }
         }
 

@@ -1,15 +1,14 @@
-using NetServer;
 using System.Collections.Generic;
 
 namespace NetServer.RequestModules
 {
     class Request_UploadFile : ISingleFileRequestModule
     {
-        public WebResquestType RequestType
+        public WebRequestType RequestType
         {
             get
             {
-                return WebResquestType.UploadFile;
+                return WebRequestType.UploadFile;
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using NetServer;
 using System.Collections.Generic;
 
 namespace NetServer.RequestModules
@@ -12,11 +11,11 @@ namespace NetServer.RequestModules
     {
         private ServerResponse serverResponse = null;
 
-        public WebResquestType RequestType
+        public WebRequestType RequestType
         {
             get
             {
-                return WebResquestType.GetTagVOs;
+                return WebRequestType.GetTagVOs;
             }
         }
 
@@ -46,8 +45,8 @@ namespace NetServer.RequestModules
             {
                 Dictionary<string, object> dicResult = new Dictionary<string, object>();
                 Dictionary<string, string> dicSource = ServerControl.JsonReader.GetJsonDictionary(serverResponse.Content.ToString());
-                dicResult.Add(ServerBussinessConstant.UPLOAD_KNOWLEDGE, ServerControl.JsonReader.GetJsonDictionaries(dicSource[ServerBussinessConstant.UPLOAD_KNOWLEDGE]));
-                dicResult.Add(ServerBussinessConstant.UPLOAD_LEVEL, ServerControl.JsonReader.GetJsonDictionaries(dicSource[ServerBussinessConstant.UPLOAD_LEVEL]));
+                dicResult.Add(ServerBusinessConstant.UPLOAD_KNOWLEDGE, ServerControl.JsonReader.GetJsonDictionaries(dicSource[ServerBusinessConstant.UPLOAD_KNOWLEDGE]));
+                dicResult.Add(ServerBusinessConstant.UPLOAD_LEVEL, ServerControl.JsonReader.GetJsonDictionaries(dicSource[ServerBusinessConstant.UPLOAD_LEVEL]));
                 serverResponse.Content = dicResult;
         
                 return serverResponse;

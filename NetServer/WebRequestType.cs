@@ -3,7 +3,7 @@ namespace NetServer
     /// <summary>
     /// 请求类型
     /// </summary>
-    public enum WebResquestType
+    public enum WebRequestType
     {
         /// <summary>
         /// 测试访问

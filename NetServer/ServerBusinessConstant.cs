@@ -1,11 +1,11 @@
 namespace NetServer
 {
-    public class ServerBussinessConstant
+    public class ServerBusinessConstant
     {
         #region request_parameter
         public const string NET_LOGINNAME = "loginName";
 
-        public const string MET_PASSWORD = "password";
+        public const string NET_PASSWORD = "password";
 
         /// <summary>
         ///   tagids
