@@ -34,9 +34,9 @@ namespace Tests
         [Fact]
         public void ReceiverNumberValidationKeepsOneToEighty()
         {
-            Assert.True(Validations.ReveicerNumberValidation("接收器", 80).IsPassed);
-            Assert.Equal(1, Validations.ReveicerNumberValidation("接收器", 0).SuggestionValue);
-            Validation_Result high = Validations.ReveicerNumberValidation("接收器", 81);
+            Assert.True(Validations.ReceiverNumberValidation("接收器", 80).IsPassed);
+            Assert.Equal(1, Validations.ReceiverNumberValidation("接收器", 0).SuggestionValue);
+            Validation_Result high = Validations.ReceiverNumberValidation("接收器", 81);
             Assert.False(high.IsPassed);
             Assert.Equal(80, high.SuggestionValue);
         }

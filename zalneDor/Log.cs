@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using zalneDor;
 namespace zalneDor
 {
     /// <summary>
@@ -135,7 +134,7 @@ namespace zalneDor
         /// <returns></returns>
         public static Exception GetException(Log.NormalException Type, string strMessage)
         {
-            { return GetException(Type.ToString(), strMessage); }
+            return GetException(Type.ToString(), strMessage);
         }
 
         /// <summary>
@@ -145,7 +144,7 @@ namespace zalneDor
         /// <returns></returns>
         public static Exception GetException(Log.DataException Type, string strMessage)
         {
-            { return GetException(Type.ToString(), strMessage); }
+            return GetException(Type.ToString(), strMessage);
         }
 
         /// <summary>
@@ -217,7 +216,7 @@ namespace zalneDor
         /// <returns></returns>
         public Exception WriteException(NormalException Type, Exception ex, int intData)
         {
-            { return WriteException(Type.ToString(), ex.Source, ex.Message, intData); }
+            return WriteException(Type.ToString(), ex.Source, ex.Message, intData);
         }
 
         /// <summary>
@@ -243,8 +242,7 @@ namespace zalneDor
         /// <returns></returns>
         private Exception WriteException(string strSource, string strType, string strMessage, int intData)
         {
-            string strException = string.Empty;
-            return GetException(strSource, strException);
+            return GetException(strSource, string.Empty);
         }
         #endregion
         #endregion

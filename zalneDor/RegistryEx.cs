@@ -24,18 +24,18 @@ namespace zalneDor
 
             foreach (string strTemp in strSubKey)
             {
-                string[] strSubSubKeyName = Registry.LocalMachine.OpenSubKey(strComPath + "\\" + strTemp).GetSubKeyNames();
+                string[] strSubSubKeyName = Registry.LocalMachine.OpenSubKey(strComPath + SerialConstant.SPLIT_PATH + strTemp).GetSubKeyNames();
                 foreach (string strTemp2 in strSubSubKeyName)
                 {
-                    if (strTemp2 == "Device Parameters")
+                    if (strTemp2 == SerialConstant.REG_COMKEY)
                     {
-                        RegistryKey Rk = Registry.LocalMachine.OpenSubKey(strComPath + "\\" + strTemp + "\\" + strTemp2);
-                        string strTempPort = Rk.GetValue("PortName", string.Empty).ToString();
+                        RegistryKey Rk = Registry.LocalMachine.OpenSubKey(strComPath + SerialConstant.SPLIT_PATH + strTemp + SerialConstant.SPLIT_PATH + strTemp2);
+                        string strTempPort = Rk.GetValue(SerialConstant.REG_PORTNAME, string.Empty).ToString();
                         // Contains is a substring test, so a name that appears inside one already
                         // added is skipped; "COM1" is skipped once "COM10" is present.
                         if (!strPort.Contains(strTempPort))
                         {
-                            strPort = strPort + "," + strTempPort;
+                            strPort = strPort + SerialConstant.SPLIT_STRING + strTempPort;
                         }
                     }
                 }

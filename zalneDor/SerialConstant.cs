@@ -115,7 +115,7 @@ namespace zalneDor
         public const char SPLIT_PATH = '\\';
         public const char SPLIT_STRING = ',';
 
-        public const char Lf = '\r';
+        public const char CR = '\r';
         public const string REG_PORTNAME = "PortName";
 
         /// <summary>

@@ -89,7 +89,7 @@ namespace zalneDor
 
                 // Only the first port that opens is tried for the handshake; after it, Initialize
                 // returns whatever the result was.
-                strPort_COMM = RegistryEx.GetRegPort2303(strComPath).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                strPort_COMM = RegistryEx.GetRegPort2303(strComPath).Split(new[] { SerialConstant.SPLIT_STRING }, StringSplitOptions.RemoveEmptyEntries);
 
                 if (strPort_COMM != null)
                 {
@@ -236,8 +236,8 @@ namespace zalneDor
                     spUSB.BaudRate = baudrate;
                     // Each send waits half a second after setting the baud rate, so sends block
                     // the calling thread.
-                    System.Threading.Thread.Sleep(500);
-                    spUSB.Write(strMSG + "\r");
+                    Thread.Sleep(500);
+                    spUSB.Write(strMSG + SerialConstant.CR);
                     return true;
                 }
                 else
@@ -272,11 +272,11 @@ namespace zalneDor
                 {
                     case DataSourceType.Receiver:
                         Log.GetInstance().WriteMessage("This is ReceiverData");
-                        intDataLength = 20;
+                        intDataLength = SerialConstant.COMLENGTH_UNOTE;
                         break;
                     case DataSourceType.Write:
                         Log.GetInstance().WriteMessage("This is WriteData");
-                        intDataLength = 32;
+                        intDataLength = SerialConstant.COMLENGTH_WRITE;
                         break;
                     default:
                         throw Log.GetException(Log.DataException.UnknownDataType, "未知的数据类型");
@@ -292,10 +292,10 @@ namespace zalneDor
                 switch (ex.Source)
                 {
                     case "GetDataType":
-                        ex = Log.GetInstance().WriteException(Log.NormalException.SetDataType, ex, (int)btType);
+                        ex = Log.GetInstance().WriteException(Log.NormalException.SetDataType, ex, btType);
                         break;
                     case "UnknownDataType":
-                        ex = Log.GetInstance().WriteException(Log.NormalException.SetDataType, ex, (int)btType);
+                        ex = Log.GetInstance().WriteException(Log.NormalException.SetDataType, ex, btType);
                         break;
                     default:
                         ex.Source = "SetDataType";
@@ -409,7 +409,7 @@ namespace zalneDor
             // 检测用户是否期待连接
             if (!blnDesireConnected) { return; }
             // 尝试初始化
-            if (Initialize(@"SYSTEM\CurrentControlSet\Enum\USB\Vid_067b&Pid_2303"))
+            if (Initialize(SerialConstant.REG_2303COMPATH))
             {
                 //执行回调
                 if (commExecuteInterface != null)

@@ -21,29 +21,29 @@ namespace zalneDor
         /// <summary>
         /// 接收器编号 校验
         /// </summary>
-        /// <param name="ReveicerNumber"></param>
+        /// <param name="ReceiverNumber"></param>
         /// <returns></returns>
-        public static Validation_Result ReveicerNumberValidation(string strSourceName, int ReveicerNumber)
+        public static Validation_Result ReceiverNumberValidation(string strSourceName, int ReceiverNumber)
         {
             // Receiver numbers are valid from 1 to 80; SuggestionValue holds the nearest bound on
             // failure.
-            if (ReveicerNumber < 1)
+            if (ReceiverNumber < Constant.RECEIVER_MIN)
             {
                 return new Validation_Result()
                 {
                     IsPassed = false,
                     Error = strSourceName + "超出下限",
-                    SuggestionValue = 1
+                    SuggestionValue = Constant.RECEIVER_MIN
                 };
             }
 
-            if (ReveicerNumber > 80)
+            if (ReceiverNumber > Constant.RECEIVER_MAX)
             {
                 return new Validation_Result()
                 {
                     IsPassed = false,
                     Error = strSourceName + "超出上限",
-                    SuggestionValue = 80
+                    SuggestionValue = Constant.RECEIVER_MAX
                 };
             }
 
@@ -59,23 +59,23 @@ namespace zalneDor
         {
             // Channels are valid from 1 to 99, which keeps them within the two digits used in the
             // channel command.
-            if (Channel < 1)
+            if (Channel < Constant.CHANNEL_MIN)
             {
                 return new Validation_Result()
                 {
                     IsPassed = false,
                     Error = strSourceName + "超出下限",
-                    SuggestionValue = 1
+                    SuggestionValue = Constant.CHANNEL_MIN
                 };
             }
 
-            if (Channel > 99)
+            if (Channel > Constant.CHANNEL_MAX)
             {
                 return new Validation_Result()
                 {
                     IsPassed = false,
                     Error = strSourceName + "超出上限",
-                    SuggestionValue = 99
+                    SuggestionValue = Constant.CHANNEL_MAX
                 };
             }
 

@@ -104,7 +104,7 @@ namespace zalneDor
         public void ConnectOpen()
         {
             // 尝试连接USB接口
-            if (!Usb.Initialize(@"SYSTEM\CurrentControlSet\Enum\USB\Vid_067b&Pid_2303"))
+            if (!Usb.Initialize(SerialConstant.REG_2303COMPATH))
             {
                 // Reached when no port listed for this VID/PID opened and accepted the End
                 // command.
@@ -125,7 +125,7 @@ namespace zalneDor
                 if (Usb != null)
                 {
                     //发送关闭配置命令
-                    Usb.SendMessage(EnumDataConverter.GetCommandStatus(SendCommandType.End), 38400);
+                    Usb.SendMessage(EnumDataConverter.GetCommandStatus(SendCommandType.End), USBController.BAUDRATE_COMMON);
 
                     //关闭串口
                     Usb.Close();
@@ -203,7 +203,6 @@ namespace zalneDor
             {
                 // Source names the method that threw, which decides whether the inner message is
                 // kept or a logged generic one is built.
-                string ExceptionSource = string.Empty;
                 switch (ex.Source)
                 {
                     // A failed write arrives here too, raised by the SendMessage wrapper above.
@@ -228,7 +227,7 @@ namespace zalneDor
         public void StartConfig()
         {
             //发送关闭配置命令
-            Usb.SendMessage(EnumDataConverter.GetCommandStatus(SendCommandType.End), 38400);
+            Usb.SendMessage(EnumDataConverter.GetCommandStatus(SendCommandType.End), USBController.BAUDRATE_COMMON);
         }
 
         /// <summary>
@@ -244,17 +243,17 @@ namespace zalneDor
                 {
                     // The old channel comes from the last configuration reply; if none has arrived
                     // configModel is null and this throws, ending in the default branch.
-                    int RawChanel = configModel.ConfigData.Channel;
+                    int RawChannel = configModel.ConfigData.Channel;
 
-                    result = Validations.ChannelValidation("原AP频道", RawChanel);
+                    result = Validations.ChannelValidation("原AP频道", RawChannel);
                     if (!result.IsPassed)
                     {
                         throw Log.GetException(Log.NormalException.Send, result.Error);
                     }
 
-                    int NewChanel = model.ConfigInfo.Channel;
+                    int NewChannel = model.ConfigInfo.Channel;
 
-                    result = Validations.ChannelValidation("新AP频道", NewChanel);
+                    result = Validations.ChannelValidation("新AP频道", NewChannel);
                     if (!result.IsPassed)
                     {
                         throw Log.GetException(Log.NormalException.Send, result.Error);
@@ -262,14 +261,14 @@ namespace zalneDor
 
                     // Payload is the command code, then new channel, old channel and the constant
                     // 02, each two digits; code "5", new 7, old 3 gives "5070302".
-                    StringBuilder UKB = new StringBuilder(10);
-                    UKB.Append(EnumDataConverter.GetCommandStatus(model.CommandType));
+                    StringBuilder sbuildCommand = new StringBuilder(10);
+                    sbuildCommand.Append(EnumDataConverter.GetCommandStatus(model.CommandType));
                     // Channels are limited to 1..99 above, so two-digit padding never truncates.
-                    UKB.Append(NewChanel.ToString().PadLeft(2, '0'));
-                    UKB.Append(RawChanel.ToString().PadLeft(2, '0'));
-                    UKB.Append(2.ToString().PadLeft(2, '0'));
+                    sbuildCommand.Append(NewChannel.ToString().PadLeft(2, '0'));
+                    sbuildCommand.Append(RawChannel.ToString().PadLeft(2, '0'));
+                    sbuildCommand.Append(SerialConstant.COMDATA_CHANNEL);
 
-                    SendMessage(UKB.ToString());
+                    SendMessage(sbuildCommand.ToString());
                 }
                 else
                 {
@@ -278,7 +277,6 @@ namespace zalneDor
             }
             catch (Exception ex)
             {
-                string ExceptionSource = string.Empty;
                 switch (ex.Source)
                 {
                     case "SendMessage":
@@ -380,7 +378,7 @@ namespace zalneDor
                 // 0xFF is the end marker; the first one wins, so payload bytes must never equal
                 // 0xFF.
                 intEndFlag = btData.Select((p, index) => new { p, index })
-                    .FirstOrDefault(p => p.p == 0xFF).index;
+                    .FirstOrDefault(p => p.p == SerialConstant.COMDATA_END).index;
             }
             catch
             {
@@ -453,7 +451,6 @@ namespace zalneDor
             }
             catch (Exception ex)
             {
-                string ExceptionSource = string.Empty;
 
                 switch (ex.Source)
                 {
@@ -481,7 +478,7 @@ namespace zalneDor
             Log.GetInstance().WriteMessage("ExecuteUNoteData...");
             // Frame layout: [0] start byte, [1] receiver number, [2] command byte, [3] button or
             // data. Receiver number 0 is ignored.
-            byte btUNumber = btUNote[1];
+            byte btUNumber = btUNote[SerialConstant.POS_ID];
 
             if (btUNumber < 1)
             {
@@ -489,7 +486,7 @@ namespace zalneDor
             }
             // Outside the try, so an index error here reaches ExecuteUSBReceiveData without this
             // method's Source mapping.
-            ReceiverCommandType eUNoteType = EnumDataConverter.GetUNoteType(btUNote[2]);
+            ReceiverCommandType eUNoteType = EnumDataConverter.GetUNoteType(btUNote[SerialConstant.POS_STATUS]);
             try
             {
                 switch (eUNoteType)
@@ -505,7 +502,7 @@ namespace zalneDor
                         {
                             // An enum cast does not throw, so this catch is not reached for
                             // unknown buttons; any byte value is passed on.
-                            Button = (ReceiverButton)btUNote[3];
+                            Button = (ReceiverButton)btUNote[SerialConstant.POS_BUTTON];
                         }
                         catch
                         {
@@ -533,17 +530,16 @@ namespace zalneDor
             }
             catch (Exception ex)
             {
-                string ExceptionSource = string.Empty;
                 switch (ex.Source)
                 {
                     case "ExecuteConfigData":
                         ex = Log.GetException(Log.NormalException.ExecuteUNoteData, ex.Message);
                         break;
                     case "GetButtonType":
-                        ex = Log.GetInstance().WriteException(Log.NormalException.ExecuteUNoteData, ex,(int)btUNote[3]);
+                        ex = Log.GetInstance().WriteException(Log.NormalException.ExecuteUNoteData, ex, btUNote[SerialConstant.POS_BUTTON]);
                         break;
                     case "GetUNoteType":
-                        ex = Log.GetInstance().WriteException(Log.NormalException.ExecuteUNoteData, ex, (int)btUNote[2]);
+                        ex = Log.GetInstance().WriteException(Log.NormalException.ExecuteUNoteData, ex, btUNote[SerialConstant.POS_STATUS]);
                         break;
                     default:
                         ex = Log.GetInstance().WriteException(Log.NormalException.ExecuteUNoteData, ex);
@@ -562,11 +558,11 @@ namespace zalneDor
             Log.GetInstance().WriteMessage("ExecuteWriteData...");
             try
             {
-                int intUNoteNumber = lstWrite[1];
-                int intPage = lstWrite[2];
+                int intUNoteNumber = lstWrite[SerialConstant.POS_WRITEID];
+                int intPage = lstWrite[SerialConstant.POS_WRITEPAGE];
                 // Points are four bytes after a four-byte header; the final byte is left out by
                 // the Count - 1 bound.
-                for (int index = 4; index < lstWrite.Count - 1;index += 4)
+                for (int index = SerialConstant.POS_WRITEDATA; index < lstWrite.Count - 1; index += SerialConstant.LEN_POINT)
                 {
                     // Each coordinate is two 7-bit bytes, high first: bytes 3 and 5 give 3*128+5 =
                     // 389.
@@ -581,11 +577,11 @@ namespace zalneDor
                         {
                             ptPoint.X -= 16384;
                             ptPoint.Y -= 16384;
-                            WriteDataReceived(new WriteDataModel() { ReceviePoint = ptPoint, IsWrite = false, ReceiverNumber = intUNoteNumber, Page = intPage });
+                            WriteDataReceived(new WriteDataModel() { ReceivePoint = ptPoint, IsWrite = false, ReceiverNumber = intUNoteNumber, Page = intPage });
                         }
                         else
                         {
-                            WriteDataReceived(new WriteDataModel() { ReceviePoint = ptPoint, IsWrite = true, ReceiverNumber = intUNoteNumber, Page = intPage });
+                            WriteDataReceived(new WriteDataModel() { ReceivePoint = ptPoint, IsWrite = true, ReceiverNumber = intUNoteNumber, Page = intPage });
                         }
                     }
                 }
@@ -605,8 +601,8 @@ namespace zalneDor
         {
             // A reply with the same ConfigType and channel as the stored one is skipped, so repeated
             // replies raise ConfigDataReceived only once.
-            ConfigType eType = EnumDataConverter.GetConfigType(lstConfig[2]);
-            if (configModel != null && configModel.ConfigType == eType && configModel.ConfigData.Channel == lstConfig[3])
+            ConfigType eType = EnumDataConverter.GetConfigType(lstConfig[SerialConstant.POS_STATUS]);
+            if (configModel != null && configModel.ConfigType == eType && configModel.ConfigData.Channel == lstConfig[SerialConstant.POS_RECEIVERCHANNEL])
             {
                 return;
             }
@@ -615,15 +611,15 @@ namespace zalneDor
                 // Built whole before it is stored, so Send never sees a half-built model and a
                 // failed reply leaves the previous one in place.
                 DeviceConfigCommandModel newConfigModel = new DeviceConfigCommandModel();
-                newConfigModel.DataType = EnumDataConverter.GetDataType(lstConfig[0]);
+                newConfigModel.DataType = EnumDataConverter.GetDataType(lstConfig[SerialConstant.POS_DATATYPE]);
                 //ConfigType
-                newConfigModel.ConfigType = EnumDataConverter.GetConfigType(lstConfig[2]);
+                newConfigModel.ConfigType = EnumDataConverter.GetConfigType(lstConfig[SerialConstant.POS_STATUS]);
                 //ConfigData
-                newConfigModel.Channel = lstConfig[4];
+                newConfigModel.Channel = lstConfig[SerialConstant.POS_CHANNEL];
                 ConfigDataModel model = new ConfigDataModel();
                 // Byte [1] becomes the receiver number and byte [3] the channel. Only Receiver
                 // frames are supported; others throw from CreateNew.
-                newConfigModel.ConfigData = model.CreateNew(newConfigModel.DataType, lstConfig[1], lstConfig[3]);
+                newConfigModel.ConfigData = model.CreateNew(newConfigModel.DataType, lstConfig[SerialConstant.POS_ID], lstConfig[SerialConstant.POS_RECEIVERCHANNEL]);
                 configModel = newConfigModel;
 
                 if (ConfigDataReceived != null)
@@ -635,18 +631,17 @@ namespace zalneDor
             }
             catch (Exception ex)
             {
-                string ExceptionSource = string.Empty;
                 switch (ex.Source)
                 {
                     case "GetDataType":
-                        ex = Log.GetInstance().WriteException(Log.NormalException.ExecuteConfigData, ex, lstConfig[0]);
+                        ex = Log.GetInstance().WriteException(Log.NormalException.ExecuteConfigData, ex, lstConfig[SerialConstant.POS_DATATYPE]);
                         break;
                     case "GetConfigType":
                     case "AnalysisConfigType":
-                        ex = Log.GetInstance().WriteException(Log.NormalException.ExecuteConfigData, ex, lstConfig[2]);
+                        ex = Log.GetInstance().WriteException(Log.NormalException.ExecuteConfigData, ex, lstConfig[SerialConstant.POS_STATUS]);
                         break;
                     case "GetUNumber":
-                        ex = Log.GetInstance().WriteException(Log.NormalException.ExecuteConfigData, ex, lstConfig[1]);
+                        ex = Log.GetInstance().WriteException(Log.NormalException.ExecuteConfigData, ex, lstConfig[SerialConstant.POS_ID]);
                         break;
                     default:
                         ex = Log.GetInstance().WriteException(Log.NormalException.ExecuteConfigData, ex);

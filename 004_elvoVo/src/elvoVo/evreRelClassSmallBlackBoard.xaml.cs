@@ -80,8 +80,8 @@ namespace elvoVo
                     //设置接收坐标长宽比例（解决笔迹在讲义区域上错乱的情况）
                     StylusPoint StylusPointReceivePoint = new StylusPoint()
                     {
-                        X = ptWrite.ReceviePoint.X * (inkWrite.Height / 10500d),
-                        Y = ptWrite.ReceviePoint.Y * (inkWrite.Width / 14850d)
+                        X = ptWrite.ReceivePoint.X * (inkWrite.Height / 10500d),
+                        Y = ptWrite.ReceivePoint.Y * (inkWrite.Width / 14850d)
                     };
                     //转换为左上角为原点
                     StylusPointReceivePoint = new StylusPoint(StylusPointReceivePoint.Y, inkWrite.Height - (StylusPointReceivePoint.X));

@@ -14,7 +14,7 @@ namespace zalneDor.Models.DataModels
         /// </summary>
         [Required]
         [Description("手写点坐标")]
-        public StylusPoint ReceviePoint { get; internal set; }
+        public StylusPoint ReceivePoint { get; internal set; }
         
         /// <summary>
         /// False marks a pen-up point from a coordinate at 16384 or above.
