@@ -48,12 +48,12 @@ namespace evreRelClassConfig
             if (string.IsNullOrEmpty((sender as TextBox).Text))
             {
                 this.txtNewChannel.IsEnabled = true;
-                this.btnConfigReveiver.IsEnabled = !string.IsNullOrEmpty(this.txtNewChannel.Text);
+                this.btnConfigReceiver.IsEnabled = !string.IsNullOrEmpty(this.txtNewChannel.Text);
             }
             else
             {
                 this.txtNewChannel.IsEnabled = false;
-                this.btnConfigReveiver.IsEnabled = true;
+                this.btnConfigReceiver.IsEnabled = true;
             }
         }
 
@@ -68,7 +68,7 @@ namespace evreRelClassConfig
                 return;
             }
             
-            this.btnConfigReveiver.IsEnabled = true;
+            this.btnConfigReceiver.IsEnabled = true;
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace evreRelClassConfig
                                 case DataSourceType.Receiver:
                                     // Receiving the current channel is what enables Clear.
                                     txtOldChannel.Text = ConfigModel.ConfigData.Channel.ToString();
-                                    this.btnClearRecevier.IsEnabled = true;
+                                    this.btnClearReceiver.IsEnabled = true;
 
                                     break;
                                 default:
@@ -115,7 +115,7 @@ namespace evreRelClassConfig
                                     CommandType = SendCommandType.ConfigEnd
                                 });
 
-                                System.Threading.Thread.Sleep(500);
+                                Thread.Sleep(500);
 
                                 zalneDorController.GetInstance().Send(new SendCommonCommandModel()
                                 {
@@ -126,7 +126,7 @@ namespace evreRelClassConfig
                                 {
                                     case DataSourceType.Receiver:
 
-                                        this.btnConfigReveiver.Content = TEXT_CONFIG;
+                                        this.btnConfigReceiver.Content = TEXT_CONFIG;
                                         // The success message appears only if a new channel was
                                         // typed. This check must come before
                                         // ClearReceiverConfigData, which empties the field.
@@ -156,7 +156,7 @@ namespace evreRelClassConfig
             }
         }
 
-        private void btnClearRecevier_Click(object sender, RoutedEventArgs e)
+        private void btnClearReceiver_Click(object sender, RoutedEventArgs e)
         {
             // Clearing the fields also restarts config mode, so the current channel can be read
             // again.
@@ -165,10 +165,10 @@ namespace evreRelClassConfig
             zalneDorController.GetInstance().StartConfig();
         }
 
-        private void btnConfigReveiver_Click(object sender, RoutedEventArgs e)
+        private void btnConfigReceiver_Click(object sender, RoutedEventArgs e)
         {
             // The current channel must be read from the device first. It only arrives through a
-            // ConfigType.Update event.
+            // ConfigType.Callback event.
             if (string.IsNullOrEmpty(txtOldChannel.Text))
             {
                 MessageBox.Show("请长按OK键获取当前AP频道号！");
@@ -197,11 +197,11 @@ namespace evreRelClassConfig
                     return;
                 }
                 
-                this.btnClearRecevier.IsEnabled = false;
+                this.btnClearReceiver.IsEnabled = false;
                 // The button caption doubles as the send/cancel state. The comparison only matches
                 // if TEXT_CONFIG and TEXT_CANCEL equal the XAML caption exactly, including the
                 // inner space.
-                if (btnConfigReveiver.Content.Equals(TEXT_CONFIG))
+                if (btnConfigReceiver.Content.Equals(TEXT_CONFIG))
                 {
                     ReceiverConfigDataModel configModel = new ReceiverConfigDataModel()
                                                               {
@@ -217,12 +217,12 @@ namespace evreRelClassConfig
 
                     // The next click on this button cancels instead of sending, until a response
                     // or a cancel resets the caption.
-                    btnConfigReveiver.Content = TEXT_CANCEL;
+                    btnConfigReceiver.Content = TEXT_CANCEL;
 
                     return;
                 }
                 
-                if (btnConfigReveiver.Content.Equals(TEXT_CANCEL))
+                if (btnConfigReceiver.Content.Equals(TEXT_CANCEL))
                 {
                     // Cancelling returns the device to monitor mode and discards both channel
                     // fields.
@@ -231,8 +231,8 @@ namespace evreRelClassConfig
                         CommandType = SendCommandType.WriteBegin
                     });
 
-                    btnConfigReveiver.Content = TEXT_CONFIG;
-                    this.btnClearRecevier.IsEnabled = true;
+                    btnConfigReceiver.Content = TEXT_CONFIG;
+                    this.btnClearReceiver.IsEnabled = true;
 
                     ClearReceiverConfigData();
                     
@@ -242,13 +242,13 @@ namespace evreRelClassConfig
             catch (Exception ex)
             {
                 zalneDorController.GetInstance().StartConfig();
-                this.btnClearRecevier.IsEnabled = true;
+                this.btnClearReceiver.IsEnabled = true;
                 MessageBox.Show("接收器的组网频道配置失败: " + ex.Message);
             }
         }
 
         /// <summary>
-        /// This disables Clear, which stays disabled until the next Update event refills the
+        /// This disables Clear, which stays disabled until the next Callback event refills the
         /// current channel.
         /// </summary>
         private void ClearReceiverConfigData()
@@ -256,7 +256,7 @@ namespace evreRelClassConfig
             txtNewChannel.Text = string.Empty;
             txtOldChannel.Text = string.Empty;
             
-            this.btnClearRecevier.IsEnabled = false;
+            this.btnClearReceiver.IsEnabled = false;
         }
 
         #region ICommDeviceInterface 成员
