@@ -6,7 +6,7 @@ using System.Linq;
 using TPTBase;
 using UNoteSDK;
 using evreRelClassBase;
-using UNoteCommExecute = zalneDor.zalneDorController;
+using zalneDor;
 
 namespace DataExecute
 {
@@ -839,7 +839,7 @@ namespace DataExecute
             }
             catch(Exception ex) 
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCurrentTeachFilePath", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCurrentTeachFilePath", ex.Message);
                 return string.Empty;
             }
         }
@@ -1030,7 +1030,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCurrentTeachFilePath", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCurrentTeachFilePath", ex.Message);
                 return string.Empty;
             }
         }
@@ -1047,7 +1047,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCurrentTeachDirectory", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCurrentTeachDirectory", ex.Message);
                 return string.Empty;
             }
         }
@@ -1073,7 +1073,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCurrentQuestionPath", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCurrentQuestionPath", ex.Message);
                 return string.Empty;
             }
         }
@@ -1090,7 +1090,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCurrentQuestionDirectory", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCurrentQuestionDirectory", ex.Message);
                 return string.Empty;
             }
         }
@@ -1112,7 +1112,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCurrentQuestionFiles", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCurrentQuestionFiles", ex.Message);
                 return new FileInfo[0];
             }
         }
@@ -1139,7 +1139,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCurrentQuestionType", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCurrentQuestionType", ex.Message);
                 return string.Empty;
             }
         }
@@ -1156,7 +1156,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCurrentQuestionStartTime", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCurrentQuestionStartTime", ex.Message);
                 return string.Empty;
             }
         }
@@ -1178,7 +1178,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCurrentQuestionRightAnswer", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCurrentQuestionRightAnswer", ex.Message);
                 return null;
             }
         }
@@ -1200,7 +1200,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCurrentQuestionRightAnswer", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCurrentQuestionRightAnswer", ex.Message);
                 return null;
             }
         }
@@ -1218,7 +1218,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCurrentQuestionAnswerTable", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCurrentQuestionAnswerTable", ex.Message);
                 return null;
             }
         }
@@ -1238,7 +1238,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCurrentQuestionAnswerTable", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCurrentQuestionAnswerTable", ex.Message);
                 return new List<string>();
             }
         }
@@ -1272,7 +1272,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("SetUserPath", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("SetUserPath", ex.Message);
                 // The error is logged, then rethrown with a localized prefix. Only the message is
                 // carried over.
                 throw new Exception("设置用户路径失败：" + ex.Message);

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 using TPTBase;
 using UNoteSDK;
-using UNoteCommExecute = zalneDor.zalneDorController;
+using zalneDor;
 
 namespace DataExecute
 {
@@ -29,7 +29,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("CreateTempUserData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("CreateTempUserData", ex.Message);
                 throw new Exception("创建临时用户数据失败：" + ex.Message);
 			}
 		}
@@ -47,7 +47,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("CreateUserData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("CreateUserData", ex.Message);
                 throw new Exception("创建用户数据失败：" + ex.Message);
 			}
 		}
@@ -61,7 +61,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("SaveUserData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("SaveUserData", ex.Message);
                 // A failed write removes the partial file so that a later load does not read a
                 // corrupt profile. The earlier profile at this path is deleted as well.
                 if (File.Exists(strUserFilePath))
@@ -82,7 +82,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("LoadUserData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("LoadUserData", ex.Message);
 				throw new Exception("加载用户数据失败：" + ex.Message);
 			}
 		}
@@ -101,7 +101,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("UpdateUserData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("UpdateUserData", ex.Message);
                 throw new Exception("更新用户数据失败：" + ex.Message);
             }
         }
@@ -114,7 +114,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetUserIDData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetUserIDData", ex.Message);
                 throw new Exception("获取用户ID数据失败：" + ex.Message);
 			}
 		}
@@ -138,7 +138,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("DeleteClassDataByName", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("DeleteClassDataByName", ex.Message);
                 throw new Exception("删除指定名称的班级数据失败：" + ex.Message);
             }
         }
@@ -171,7 +171,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("UpdateLocalClassData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("UpdateLocalClassData", ex.Message);
                 throw new Exception("更新本地班级数据失败：" + ex.Message);
             }
         }
@@ -206,7 +206,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("UpdateClassData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("UpdateClassData", ex.Message);
                 throw new Exception("更新班级数据失败：" + ex.Message);
             }
         }
@@ -223,7 +223,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("HideAllClassData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("HideAllClassData", ex.Message);
                 throw new Exception("屏蔽所有班级数据失败：" + ex.Message);
             }
         }
@@ -261,7 +261,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("UpdateClassCourseData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("UpdateClassCourseData", ex.Message);
                 throw new Exception("更新班级学科数据失败：" + ex.Message);
 			}
 		}
@@ -277,7 +277,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("HideAllCourseData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("HideAllCourseData", ex.Message);
                 throw new Exception("屏蔽学科数据失败：" + ex.Message);
             }
         }
@@ -312,7 +312,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("UpdateClassStudentData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("UpdateClassStudentData", ex.Message);
                 throw new Exception("更新班级学生数据失败：" + ex.Message);
 			}
 		}
@@ -328,7 +328,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("HideAllStudentData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("HideAllStudentData", ex.Message);
                 throw new Exception("屏蔽学生数据失败：" + ex.Message);
             }
         }
@@ -341,7 +341,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetAllClassData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetAllClassData", ex.Message);
                 throw new Exception("获取所有班级数据失败：" + ex.Message);
             }
         }
@@ -357,7 +357,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetAllVaildClassData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetAllVaildClassData", ex.Message);
                 throw new Exception("获取所有班级数据失败：" + ex.Message);
             }
             return list;
@@ -373,7 +373,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetVaildClassDataByIndex", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetVaildClassDataByIndex", ex.Message);
                 throw new Exception("获取班级数据失败：" + ex.Message);
             }
         }
@@ -387,7 +387,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetClassDataByName", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetClassDataByName", ex.Message);
                 throw new Exception("获取班级数据失败：" + ex.Message);
             }
             return classdata;
@@ -401,7 +401,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetVaildCourseData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetVaildCourseData", ex.Message);
                 throw new Exception("获取学科数据失败：" + ex.Message);
 			}
 		}
@@ -417,7 +417,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetCourseDataByName", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetCourseDataByName", ex.Message);
                 throw new Exception("获取学科数据失败：" + ex.Message);
             }
         }
@@ -430,7 +430,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetVaildStudentData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetVaildStudentData", ex.Message);
                 throw new Exception("获取学生数据失败：" + ex.Message);
 			}
 		}
@@ -446,7 +446,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("SaveTeachData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("SaveTeachData", ex.Message);
                 // As with the user file, a half-written lesson file is deleted before the error is
                 // rethrown.
                 if (File.Exists(strFilePath))
@@ -465,7 +465,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("LoadTeachData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("LoadTeachData", ex.Message);
                 throw new Exception("加载课程数据失败：" + ex.Message);
             }
 		}
@@ -483,7 +483,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("AddLocalTeachData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("AddLocalTeachData", ex.Message);
                 throw new Exception("添加课程数据失败：" + ex.Message);
             }
         }
@@ -513,7 +513,7 @@ namespace DataExecute
             catch (Exception ex)
             {
                 // The log tag names AddLocalTeachData even though this is the import path.
-                UNoteCommExecute.GetInstance().WriteErrorLog("AddLocalTeachData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("AddLocalTeachData", ex.Message);
                 throw new Exception("添加课程数据失败：" + ex.Message);
             }
         }
@@ -543,7 +543,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("AddOnlineTeachData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("AddOnlineTeachData", ex.Message);
                 throw new Exception("添加课程数据失败：" + ex.Message);
             }
         }
@@ -575,7 +575,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("AddOnlineTeachData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("AddOnlineTeachData", ex.Message);
                 throw new Exception("添加课程数据失败：" + ex.Message);
             }
         }
@@ -588,7 +588,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("DeleteTeachData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("DeleteTeachData", ex.Message);
 				throw new Exception("删除课程数据失败：" + ex.Message);
 			}
 		}
@@ -607,7 +607,7 @@ namespace DataExecute
 			{
                 // The log tag and message name GetUserTeachData, not this method, so log entries
                 // from here look like they come from the getter.
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetUserTeachData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetUserTeachData", ex.Message);
                 throw new Exception("获取用户课程数据失败：" + ex.Message);
 			}
 		}
@@ -659,7 +659,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("UpdateTeachUploadData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("UpdateTeachUploadData", ex.Message);
                 throw new Exception("更新课程上传状态数据失败：" + ex.Message);
 			}
 		}
@@ -676,7 +676,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetUserTeachData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetUserTeachData", ex.Message);
                 throw new Exception("获取用户课程数据失败：" + ex.Message);
 			}
 		}
@@ -689,7 +689,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetUserTeachData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetUserTeachData", ex.Message);
                 throw new Exception("获取用户课程数据失败：" + ex.Message);
             }
         }
@@ -704,7 +704,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetTeachIDData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetTeachIDData", ex.Message);
                 throw new Exception("获取当前课程ID数据失败：" + ex.Message);
             }
         }
@@ -719,7 +719,7 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                UNoteCommExecute.GetInstance().WriteErrorLog("GetTeachDirectoryData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetTeachDirectoryData", ex.Message);
                 throw new Exception("获取当前课程目录数据失败：" + ex.Message);
             }
         }
@@ -744,7 +744,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                UNoteCommExecute.GetInstance().WriteErrorLog("CreateQuestionData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("CreateQuestionData", ex.Message);
                 throw new Exception("创建手写问题数据失败：" + ex.Message);
 			}
 		}
