@@ -73,7 +73,7 @@ namespace evreRelClassBase
         /// All errors are swallowed; an empty path is skipped, but null reaches File.Delete and is
         /// caught.
         /// </summary>
-        public static void deleteFile(string DirectoryPath)
+        public static void DeleteFile(string DirectoryPath)
         {
             try
             {
@@ -104,7 +104,7 @@ namespace evreRelClassBase
         /// <summary>
         /// 将源文件拷贝到目标文件夹下
         /// </summary>
-        public static bool copy(string sourcePath, string destinationPath)
+        public static bool Copy(string sourcePath, string destinationPath)
         {
             try
             {
@@ -157,19 +157,16 @@ namespace evreRelClassBase
         /// <summary>
         /// 把毫秒转换成如:0:20:01这样的格式
         /// </summary>
-        public static string GetTimeFormMilSecond(int t)
+        public static string GetTimeFromMilSecond(int t)
         {
-            string str = "";
             if (t == 0)
             {
-                return str;
+                return string.Empty;
             }
             // Seconds are truncated, e.g. 1201999 ms gives "00:20:01"; 0 gives an empty string
             // rather than "00:00:00".
             TimeSpan ts = new TimeSpan(0, 0, t / 1000);
-            string duration = ts.ToString();
-            str =duration;
-            return duration;
+            return ts.ToString();
         }
     }
 }

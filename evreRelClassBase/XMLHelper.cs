@@ -128,20 +128,16 @@ namespace evreRelClassBase
                // false instead of an exception.
                XmlNodeList nodelist = String.IsNullOrEmpty(Node) ? doc.DocumentElement.ChildNodes : doc.SelectSingleNode(Node).ChildNodes;
 
-               bool flag = false;
-
-
                foreach (XmlNode nl in nodelist)
                {
                    if (nl.Name.Equals(strElementName.ToUpper()))
                    {
                        nl.InnerText = strElementValue;
-                       flag = true;
                        // The file is saved only on the first match, so only the first element with
                        // that name is updated and nothing new is ever created; a missing element
                        // leaves the file untouched and returns false.
                        doc.Save(strFilePath);
-                       return flag;
+                       return true;
                    }
                }
 
@@ -203,9 +199,7 @@ namespace evreRelClassBase
                videowatermark.InnerText = "输入水印文字";
                root.AppendChild(videowatermark);
                
-               // This literal equals USER_CONFIG_NAME, so readers using that constant find this
-               // element.
-               XmlElement userName = doc.CreateElement("USERNAME");
+               XmlElement userName = doc.CreateElement(USER_CONFIG_NAME);
                userName.InnerText = "";
                root.AppendChild(userName);
                XmlElement userPassword = doc.CreateElement(USER_CONFIG_PASSWORD);

@@ -100,14 +100,14 @@ namespace evreRelClassBase
             CustomButton maximum = (CustomButton)base.Template.FindName("btnMaximum", this);
             CustomButton close = (CustomButton)base.Template.FindName("btnClose", this);
             bdrTitle.MouseMove += new System.Windows.Input.MouseEventHandler(BaseWindow_MouseMove);
-            bdrTitle.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(grdTitle_MouseLeftButtonDown);
+            bdrTitle.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(bdrTitle_MouseLeftButtonDown);
             minimum.Click += new RoutedEventHandler(btnMinimum_Click);
             maximum.Click += new RoutedEventHandler(btnMaximum_Click);
             close.Click += new RoutedEventHandler(btnClose_Click);
             this.TitleControlButtonStatusChange(this.ControlStyle);
         }
 
-        private void grdTitle_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void bdrTitle_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // A double click on the title acts as the size toggle unless resizing is disabled.
             if (e.ClickCount >= 2 && this.ResizeMode != ResizeMode.NoResize)

@@ -7,7 +7,7 @@ namespace evreRelClassMessage
     public class ENSURE
     {
 
-        public const string QUIT_EVRERELClASS = "是否确认退出学青蚕微课？";
+        public const string QUIT_EVRERELCLASS = "是否确认退出学青蚕微课？";
 
         public const string OVERWRITE_DIRECTORY = "该文件夹已存在，是否替换？";
 

@@ -34,11 +34,11 @@ namespace evreRelClassMessage
 
         public const string STOP_REVIEW = "请先停止回放";
 
-        public const string UPLOADVOID_SUCCESS = "上传成功";
+        public const string UPLOADVIDEO_SUCCESS = "上传成功";
 
-        public const string UPLOADVOID_FAIL = "上传失败";
+        public const string UPLOADVIDEO_FAIL = "上传失败";
 
-        public const string UPLOADVOID_LABEL = "标签未选择";
+        public const string UPLOADVIDEO_LABEL = "标签未选择";
 
         public const string DRIVER_NOFIND = "未检测到驱动，将为您安装驱动！";
     }

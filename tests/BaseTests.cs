@@ -46,7 +46,7 @@ namespace Tests
         [Fact]
         public void UserConfigIsCreatedWithItsDefaultsWhenMissing()
         {
-            Extension.deleteFile(PathHelper.GetUserConfigFile());
+            Extension.DeleteFile(PathHelper.GetUserConfigFile());
             string file = PathHelper.GetUserConfigFile();
 
             Assert.True(File.Exists(file));
@@ -88,8 +88,8 @@ namespace Tests
             Assert.False(Extension.CopyDirectory(source, target));
 
             string single = Directory.CreateDirectory(Path.Combine(dir, "single")).FullName;
-            Assert.True(Extension.copy(Path.Combine(source, "a.txt"), single));
-            Assert.False(Extension.copy(Path.Combine(source, "a.txt"), single));
+            Assert.True(Extension.Copy(Path.Combine(source, "a.txt"), single));
+            Assert.False(Extension.Copy(Path.Combine(source, "a.txt"), single));
 
             Extension.DeleteDirectory(target);
             Assert.True(Directory.Exists(Path.Combine(target, "sub")));
@@ -102,8 +102,8 @@ namespace Tests
         [Fact]
         public void MillisecondsAreShownAsHoursMinutesSeconds()
         {
-            Assert.Equal("00:20:01", Extension.GetTimeFormMilSecond(1201999));
-            Assert.Equal(string.Empty, Extension.GetTimeFormMilSecond(0));
+            Assert.Equal("00:20:01", Extension.GetTimeFromMilSecond(1201999));
+            Assert.Equal(string.Empty, Extension.GetTimeFromMilSecond(0));
         }
 
         [Fact]

@@ -9,8 +9,7 @@ namespace evreRelClassBase.BaseControl
         /// </summary>
         public static System.Windows.Media.Color ConvertToMediaColor(System.Drawing.Color color)
         {
-            System.Windows.Media.Color mediaColor = System.Windows.Media.Color.FromRgb(color.R, color.G, color.B);
-            return mediaColor;
+            return System.Windows.Media.Color.FromRgb(color.R, color.G, color.B);
         }
 
         /// <summary>
@@ -18,8 +17,7 @@ namespace evreRelClassBase.BaseControl
         /// </summary>
         public static System.Windows.Media.Brush ConvertToBrushBackGround(System.Drawing.Color color)
         {
-            System.Windows.Media.Color mediaColor =System.Windows.Media.Color.FromRgb(color.R, color.G, color.B);
-            return new SolidColorBrush(mediaColor);
+            return new SolidColorBrush(System.Windows.Media.Color.FromRgb(color.R, color.G, color.B));
         }
     }
 }

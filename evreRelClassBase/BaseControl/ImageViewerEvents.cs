@@ -144,7 +144,7 @@ namespace evreRelClassBase.BaseControl
         public void ImageViewer_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             FrameworkElement ie = (FrameworkElement)sender;
-            ie.Cursor = ((FrameworkElement)sender).Cursor = Cursors.SizeAll;
+            ie.Cursor = Cursors.SizeAll;
             // The grab point is kept in the control's own coordinates, so later moves shift the
             // margin by the drag distance.
             ptMouseOffset = e.GetPosition(ie);

@@ -84,7 +84,7 @@ namespace elvoVo
                 return;
             // The file is deleted before the event is raised, so listeners never see the old
             // recording.
-            Extension.deleteFile(VideoPath); 
+            Extension.DeleteFile(VideoPath); 
 
             this.Visibility = Visibility.Hidden;
             RoutedEventArgs newEventArgs = new RoutedEventArgs(ButtonClickEvent, e.OriginalSource);
@@ -113,9 +113,9 @@ namespace elvoVo
                 
                     // The recording is deleted only once it was copied; a failed copy keeps it and
                     // leaves the panel open.
-                    if (Extension.copy(VideoPath, defaultPath))
+                    if (Extension.Copy(VideoPath, defaultPath))
                     {
-                        Extension.deleteFile(VideoPath);
+                        Extension.DeleteFile(VideoPath);
                         evreRelClassMessage.CompleteMessage.Show("保存成功");
                      }
                      else
@@ -141,9 +141,9 @@ namespace elvoVo
                     if (Directory.Exists(folderBrowserDialog.SelectedPath))
                     {
                         string defaultPath = folderBrowserDialog.SelectedPath;
-                        if (Extension.copy(VideoPath, defaultPath))
+                        if (Extension.Copy(VideoPath, defaultPath))
                         {
-                            Extension.deleteFile(VideoPath);
+                            Extension.DeleteFile(VideoPath);
                             evreRelClassMessage.CompleteMessage.Show("保存成功");
                         }
                         else
@@ -212,7 +212,7 @@ namespace elvoVo
         {
             VideoPath = videoPath;
 
-            Timer = Extension.GetTimeFormMilSecond(Convert.ToInt32(recordTime));
+            Timer = Extension.GetTimeFromMilSecond(Convert.ToInt32(recordTime));
         }
 
         private void homeToolEndRecord_MouseMove(object sender, MouseEventArgs e)

@@ -72,7 +72,7 @@ namespace elvoVo
                         bool isSuccess = XMLHelper.WriteXMLValue(userConfigFile, "USER", "USERNAME", WindowController.GetInstance().userName);
                         if (!isSuccess)
                         {
-                            Extension.deleteFile(PathHelper.GetUserConfigFile());
+                            Extension.DeleteFile(PathHelper.GetUserConfigFile());
                             PathHelper.GetUserConfigFile();
                         }
                         XMLHelper.WriteXMLValue(userConfigFile, "USER", "USERNAME", WindowController.GetInstance().userName);

@@ -90,9 +90,9 @@ namespace elvoVo
                 string foldPath = XMLHelper.ReadXMLValue(userConfigFile, "USER", "VIDEOPATH");
              
                 // The source video is deleted only once it was copied; on failure it stays.
-                if (Extension.copy(VideoPath, foldPath))
+                if (Extension.Copy(VideoPath, foldPath))
                 {
-                    Extension.deleteFile(VideoPath);
+                    Extension.DeleteFile(VideoPath);
                 }
                 else
                 {

@@ -115,7 +115,7 @@ namespace evreRelClass
 
             // 录制
             startRecord.IsVisibleChanged += startRecord_IsVisibleChanged;
-            recordTimer.Tick += (s, args) => toolMain.lbRecordTime.Content = Extension.GetTimeFormMilSecond((int)recordWatch.ElapsedMilliseconds);
+            recordTimer.Tick += (s, args) => toolMain.lbRecordTime.Content = Extension.GetTimeFromMilSecond((int)recordWatch.ElapsedMilliseconds);
             // 主窗口打开的非模态窗口都归它所有：点过画板后也留在画板之上
             endRecordPanel = new HomeToolEndRecordPanel() { Owner = this };
             endRecordPanel.ButtonClick += (s, args) => ToolButton(ToolBarButtonType.Record).IsChecked = true;
@@ -307,7 +307,7 @@ namespace evreRelClass
             {
                 WindowState = WindowState.Minimized;
             }
-            else if (EnsureMessage.Show(ENSURE.QUIT_EVRERELClASS))
+            else if (EnsureMessage.Show(ENSURE.QUIT_EVRERELCLASS))
             {
                 ExitProgram();
             }

@@ -111,7 +111,7 @@ namespace elvoVo.HomeToolControls
             }
             catch (Exception)
             {
-                Extension.deleteFile(PathHelper.GetUserConfigFile());
+                Extension.DeleteFile(PathHelper.GetUserConfigFile());
                 Thread.Sleep(1000);
                 // Called for its side effect of recreating the user profile file; the returned
                 // path is ignored.
@@ -315,7 +315,7 @@ namespace elvoVo.HomeToolControls
             bool bl=XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEORECT", strRect);
             if (!bl)
             {
-                Extension.deleteFile(PathHelper.GetUserConfigFile());
+                Extension.DeleteFile(PathHelper.GetUserConfigFile());
                 PathHelper.GetUserConfigFile();
                 XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEORECT", strRect);
             }
