@@ -79,7 +79,7 @@ namespace elvoVo
         private void btnReRecord_Click(object sender, RoutedEventArgs e)
         {
             // If the user cancels, the file and the panel stay as they are.
-            bool flag = evreRelClassMessage.EnsureMessage.Show("本次录制内容将清除，确认重新录制？");
+            bool flag = evreRelClassMessage.EnsureMessage.Show(evreRelClassMessage.ENSURE.VIDEO_RERECORD);
             if (!flag)
                 return;
             // The file is deleted before the event is raised, so listeners never see the old
@@ -116,17 +116,17 @@ namespace elvoVo
                     if (Extension.Copy(VideoPath, defaultPath))
                     {
                         Extension.DeleteFile(VideoPath);
-                        evreRelClassMessage.CompleteMessage.Show("保存成功");
+                        evreRelClassMessage.CompleteMessage.Show(evreRelClassMessage.COMPLETE.SAVE);
                      }
                      else
                      {
-                        evreRelClassMessage.ErrorMessage.Show("复制失败");
+                        evreRelClassMessage.ErrorMessage.Show(evreRelClassMessage.ERROR.COPY_FAIL);
                         return;
                      }
                 }
                 else
                 {
-                    evreRelClassMessage.ErrorMessage.Show("未找到录屏目录");
+                    evreRelClassMessage.ErrorMessage.Show(evreRelClassMessage.ERROR.OPEN_VideoPATH_NOTEXIST);
                     return;
                 }
 
@@ -144,18 +144,18 @@ namespace elvoVo
                         if (Extension.Copy(VideoPath, defaultPath))
                         {
                             Extension.DeleteFile(VideoPath);
-                            evreRelClassMessage.CompleteMessage.Show("保存成功");
+                            evreRelClassMessage.CompleteMessage.Show(evreRelClassMessage.COMPLETE.SAVE);
                         }
                         else
                         {
-                            evreRelClassMessage.ErrorMessage.Show("复制失败");
+                            evreRelClassMessage.ErrorMessage.Show(evreRelClassMessage.ERROR.COPY_FAIL);
                             return;
                         }
 
                     }
                     else
                     {
-                        evreRelClassMessage.ErrorMessage.Show("未找到录屏目录");
+                        evreRelClassMessage.ErrorMessage.Show(evreRelClassMessage.ERROR.OPEN_VideoPATH_NOTEXIST);
                         return;
                     }
                 }

@@ -66,7 +66,7 @@ namespace elvoVo
                 if (response.IsSuccessed && response.Content != null)
                 {
                     var dict = (Dictionary<string, string>)response.Content;
-                    if (dict["successStatus"] == "true")
+                    if (dict[ServerBusinessConstant.LOGIN_SUCCESSSTATUS] == "true")
                     {
                         WindowController.GetInstance().isLogin = true;
                         bool isSuccess = XMLHelper.WriteXMLValue(userConfigFile, "USER", "USERNAME", WindowController.GetInstance().userName);
@@ -83,7 +83,7 @@ namespace elvoVo
                     }
                     else
                     {
-                        evreRelClassMessage.ErrorMessage.Show(dict["errorMsg"].ToString());
+                        evreRelClassMessage.ErrorMessage.Show(dict[ServerBusinessConstant.LOGIN_ERRORMSG].ToString());
                     }
                 }
             }

@@ -11,8 +11,8 @@ namespace elvoVo
     /// </summary>
     public partial class evreRelClassSelectionLabel
     {
-        ObservableCollection<LabelClass> listLabel1 = new ObservableCollection<LabelClass>();
-        ObservableCollection<LabelClass> listLabel2 = new ObservableCollection<LabelClass>();
+        ObservableCollection<LabelClass> listLevelLabel = new ObservableCollection<LabelClass>();
+        ObservableCollection<LabelClass> listKnowledgeLabel = new ObservableCollection<LabelClass>();
         public ObservableCollection<LabelClass> listSelectLabel = new ObservableCollection<LabelClass>();
         public ObservableCollection<Dictionary<string, string>> knoList;
         public ObservableCollection<Dictionary<string, string>> levList;
@@ -37,29 +37,29 @@ namespace elvoVo
                 LabelClass item = new LabelClass();
                 item.name = levList[i]["name"];
                 item.id = levList[i]["id"];
-                listLabel1.Add(item);
+                listLevelLabel.Add(item);
             }
-            dgLabel1.ItemsSource = listLabel1;
+            dgLevelLabel.ItemsSource = listLevelLabel;
             for (int i = 0; i < knoList.Count; i++)
             {
                 LabelClass item = new LabelClass();
                 item.name = knoList[i]["name"];
                 item.id = knoList[i]["id"];
-                listLabel2.Add(item);
+                listKnowledgeLabel.Add(item);
             }
-            dgLabel2.ItemsSource = listLabel2;
-            for (int i = 0; i < listLabel2.Count; i++)
+            dgKnowledgeLabel.ItemsSource = listKnowledgeLabel;
+            for (int i = 0; i < listKnowledgeLabel.Count; i++)
             {
-                if (listLabel2[i].isSelect)
+                if (listKnowledgeLabel[i].isSelect)
                 {
-                    listSelectLabel.Add(listLabel2[i]);
+                    listSelectLabel.Add(listKnowledgeLabel[i]);
                 }
             }
-            for (int i = 0; i < listLabel1.Count; i++)
+            for (int i = 0; i < listLevelLabel.Count; i++)
             {
-                if (listLabel1[i].isSelect)
+                if (listLevelLabel[i].isSelect)
                 {
-                    listSelectLabel.Add(listLabel1[i]);
+                    listSelectLabel.Add(listLevelLabel[i]);
                 }
             }
             dgSelectedLabel.ItemsSource = listSelectLabel;
@@ -67,18 +67,18 @@ namespace elvoVo
         private void CheckBox_Click(object sender, RoutedEventArgs e)
         {
             listSelectLabel.Clear();
-            for (int i = 0; i < listLabel2.Count; i++)
+            for (int i = 0; i < listKnowledgeLabel.Count; i++)
             {
-                if (listLabel2[i].isSelect)
+                if (listKnowledgeLabel[i].isSelect)
                 {
-                    listSelectLabel.Add(listLabel2[i]);
+                    listSelectLabel.Add(listKnowledgeLabel[i]);
                 }
             }
-            for (int i = 0; i < listLabel1.Count; i++)
+            for (int i = 0; i < listLevelLabel.Count; i++)
             {
-                if (listLabel1[i].isSelect)
+                if (listLevelLabel[i].isSelect)
                 {
-                    listSelectLabel.Add(listLabel1[i]);
+                    listSelectLabel.Add(listLevelLabel[i]);
                 }
             }
         }

@@ -80,8 +80,8 @@ namespace elvoVo
                     //设置接收坐标长宽比例（解决笔迹在讲义区域上错乱的情况）
                     StylusPoint StylusPointReceivePoint = new StylusPoint()
                     {
-                        X = ptWrite.ReceivePoint.X * (inkWrite.Height / 10500d),
-                        Y = ptWrite.ReceivePoint.Y * (inkWrite.Width / 14850d)
+                        X = ptWrite.ReceivePoint.X * (inkWrite.Height / Constant.PAGE_MAXWIDTH),
+                        Y = ptWrite.ReceivePoint.Y * (inkWrite.Width / Constant.PAGE_MAXHEIGHT)
                     };
                     //转换为左上角为原点
                     StylusPointReceivePoint = new StylusPoint(StylusPointReceivePoint.Y, inkWrite.Height - (StylusPointReceivePoint.X));

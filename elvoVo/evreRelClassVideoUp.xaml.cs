@@ -58,8 +58,8 @@ namespace elvoVo
                     // The casts assume the content holds "knowledge" and "level" lists; any other
                     // shape throws and is shown as an error.
                     Dictionary<string, object> di = (Dictionary<string, object>)response.Content;
-                    knoList = (List<Dictionary<string, string>>)di["knowledge"];
-                    levList = (List<Dictionary<string, string>>)di["level"];
+                    knoList = (List<Dictionary<string, string>>)di[ServerBusinessConstant.UPLOAD_KNOWLEDGE];
+                    levList = (List<Dictionary<string, string>>)di[ServerBusinessConstant.UPLOAD_LEVEL];
                     evreRelClassSelectionLabel selectionLabel = new evreRelClassSelectionLabel();
                     selectionLabel.knoList = new ObservableCollection<Dictionary<string, string>>(knoList);
                     selectionLabel.levList = new ObservableCollection<Dictionary<string, string>>(levList);
@@ -84,7 +84,7 @@ namespace elvoVo
                 // video where it is.
                 if (listSelectLabel.Count <= 0)
                 {
-                    HintMessage.Show("标签未选择");
+                    HintMessage.Show(HINT.UPLOADVIDEO_LABEL);
                     return;
                 }
                 string foldPath = XMLHelper.ReadXMLValue(userConfigFile, "USER", "VIDEOPATH");
@@ -96,7 +96,7 @@ namespace elvoVo
                 }
                 else
                 {
-                    ErrorMessage.Show("复制失败");
+                    ErrorMessage.Show(ERROR.COPY_FAIL);
                     return;
                 }
                 WindowController.GetInstance().videoName = textBoxName.Text;
@@ -112,13 +112,13 @@ namespace elvoVo
                 {
                     if (response.Content.ToString() == "true")
                     {
-                        CompleteMessage.Show("上传成功");
+                        CompleteMessage.Show(HINT.UPLOADVIDEO_SUCCESS);
                         base.DialogResult = true;
                         base.Close();
                     }
                     else
                     {
-                        HintMessage.Show("上传失败");
+                        HintMessage.Show(HINT.UPLOADVIDEO_FAIL);
                     }
                 }
             }

@@ -29,7 +29,7 @@ namespace evreRelClass
             mutex = new Mutex(true, "ElectronicNeedleTherapySystem", out ret);
             if (!ret)
             {
-                HintMessage.Show("已启动一个青蚕微课实例，请勿重复运行！");
+                HintMessage.Show(HINT.HAVE_RUN);
                 // The process exits before the StartupUri main window is created; the return after
                 // it is never reached.
                 System.Environment.Exit(0);

@@ -66,15 +66,15 @@ namespace elvoVo.FormUserControls {
 
 
         /// <summary>
-        /// Loads the given path as it stands, with no .tmp copy; when isAferClass is false nothing
+        /// Loads the given path as it stands, with no .tmp copy; when isAfterClass is false nothing
         /// happens.
         /// </summary>
-        public void AddImageFile(String strImagePath, Boolean isAferClass)
+        public void AddImageFile(String strImagePath, Boolean isAfterClass)
         {
-            if (isAferClass == false) return;
+            if (isAfterClass == false) return;
 
             // Closes the previous stream but does not delete its file.
-            ImageDispose(isAferClass);
+            ImageDispose(isAfterClass);
 
             try
             {
@@ -121,11 +121,11 @@ namespace elvoVo.FormUserControls {
 
 
         /// <summary>
-        /// Closes the stream without deleting the file; does nothing when isAferClass is false.
+        /// Closes the stream without deleting the file; does nothing when isAfterClass is false.
         /// </summary>
-        public void ImageDispose(Boolean isAferClass)
+        public void ImageDispose(Boolean isAfterClass)
         {
-            if (isAferClass == false) return;
+            if (isAfterClass == false) return;
 
             if (ImageStream != null)
             {

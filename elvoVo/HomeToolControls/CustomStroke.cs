@@ -61,7 +61,6 @@ namespace elvoVo.HomeToolControls
                     // centre is (3,4) and the radius is 10/2 = 5.
                     case DrawType.Circle:
                         {
-                            DrawingAttributes oldAttributes = drawingAttributes.Clone();
                             // 得到笔划的开始与结束点 
                             System.Windows.Input.StylusPoint start = this.StylusPoints[0];
                             System.Windows.Input.StylusPoint end = this.StylusPoints[1];
@@ -104,11 +103,9 @@ namespace elvoVo.HomeToolControls
                         }
                         break;
                     // The rectangle spans the two corner points found by scanning every stylus
-                    // point; the pen is fixed red and does not use the brush made here.
+                    // point; the pen is fixed red.
                     case DrawType.Rectangle:
                         {
-                            DrawingAttributes da = drawingAttributes.Clone();
-                            SolidColorBrush b = new SolidColorBrush(drawingAttributes.Color);
                             drawingContext.DrawRectangle(null, new System.Windows.Media.Pen(System.Windows.Media.Brushes.Red, 2), new Rect(GetTheLeftTopPoint(), GetTheRightBottomPoint()));
                         }
                         break;
@@ -148,28 +145,11 @@ namespace elvoVo.HomeToolControls
                             drawingContext.DrawLine(new System.Windows.Media.Pen(System.Windows.Media.Brushes.Red, 2), startPoint, endPoint);
                         }
                         break;
-                    // Only the DrawLine call with the dashed pen renders; the path built below is
-                    // never drawn.
                     case DrawType.DottedLine:
                         {
                             // 得到笔划的开始与结束点 
                             System.Windows.Point startPoint = new System.Windows.Point(this.StylusPoints[0].X, this.StylusPoints[0].Y);
                             System.Windows.Point endPoint = new System.Windows.Point(this.StylusPoints[1].X, this.StylusPoints[1].Y);
-
-                            PathGeometry g = new PathGeometry();
-                            PathSegmentCollection pointseg = new PathSegmentCollection();
-                            pointseg.Add(new LineSegment(startPoint, true));
-                            pointseg.Add(new LineSegment(endPoint, true));
-
-                            PathFigure pf = new PathFigure();
-                            pf.IsClosed = true;
-                            pf.StartPoint = startPoint;
-                            pf.Segments = pointseg;
-
-                            PathFigureCollection pfc = new PathFigureCollection();
-                            pfc.Add(pf);
-
-                            g.Figures = pfc;
 
                             System.Windows.Media.Pen p = new System.Windows.Media.Pen(System.Windows.Media.Brushes.Red, 2);
                             p.DashStyle = DashStyles.Dash;

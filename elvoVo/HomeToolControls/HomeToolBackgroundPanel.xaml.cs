@@ -335,7 +335,7 @@ namespace elvoVo.HomeToolControls
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void btnAddLoaclImage_Click(object sender, RoutedEventArgs e)
+        private void btnAddLocalImage_Click(object sender, RoutedEventArgs e)
         {
             System.Windows.Forms.OpenFileDialog fileDia = new System.Windows.Forms.OpenFileDialog();
             fileDia.DefaultExt = ".png";   //设置默认扩展名

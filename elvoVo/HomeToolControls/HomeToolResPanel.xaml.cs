@@ -35,7 +35,7 @@ namespace elvoVo.HomeToolControls
                 // Each folder path is built as the current directory plus Res and the subject
                 // name; the five blocks below differ only in folder and target WrapPanel.
                 string[] mathImgRess = DirectoryHelp.GetAllFile(curDir + Path.DirectorySeparatorChar + "Res//数学");
-                foreach (string s in new List<string>(mathImgRess))
+                foreach (string s in mathImgRess)
                 {
                     CustomImage ci = new CustomImage();
                     ci.Stretch = System.Windows.Media.Stretch.Fill;
@@ -53,7 +53,7 @@ namespace elvoVo.HomeToolControls
                 }
 
                 string[] phyImgRess = DirectoryHelp.GetAllFile(curDir + Path.DirectorySeparatorChar + "Res//物理");
-                foreach (string s in new List<string>(phyImgRess))
+                foreach (string s in phyImgRess)
                 {
                     CustomImage ci = new CustomImage();
                     ci.Stretch = System.Windows.Media.Stretch.Fill;
@@ -66,7 +66,7 @@ namespace elvoVo.HomeToolControls
                 }
 
                 string[] cheImgRess = DirectoryHelp.GetAllFile(curDir + Path.DirectorySeparatorChar + "Res//化学");
-                foreach (string s in new List<string>(cheImgRess))
+                foreach (string s in cheImgRess)
                 {
                     CustomImage ci = new CustomImage();
                     ci.Stretch = System.Windows.Media.Stretch.Fill;
@@ -79,7 +79,7 @@ namespace elvoVo.HomeToolControls
                 }
 
                 string[] geoImgRess = DirectoryHelp.GetAllFile(curDir + Path.DirectorySeparatorChar + "Res//地理");
-                foreach (string s in new List<string>(geoImgRess))
+                foreach (string s in geoImgRess)
                 {
                     CustomImage ci = new CustomImage();
                     ci.Stretch = System.Windows.Media.Stretch.Fill;
@@ -92,7 +92,7 @@ namespace elvoVo.HomeToolControls
                 }
 
                 string[] bioImgRess = DirectoryHelp.GetAllFile(curDir + Path.DirectorySeparatorChar + "Res//生物");
-                foreach (string s in new List<string>(bioImgRess))
+                foreach (string s in bioImgRess)
                 {
                     CustomImage ci = new CustomImage();
                     ci.Stretch = System.Windows.Media.Stretch.Fill;
@@ -126,16 +126,16 @@ namespace elvoVo.HomeToolControls
         /// </summary>
         private void ScrollViewer_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
         {
-            ScrollViewer scrcntattview = sender as ScrollViewer;
+            ScrollViewer scrollViewer = sender as ScrollViewer;
             if (e.Delta > 0)
             {
-                scrcntattview.LineUp();
-                scrcntattview.LineUp();
+                scrollViewer.LineUp();
+                scrollViewer.LineUp();
             }
             else
             {
-                scrcntattview.LineDown();
-                scrcntattview.LineDown();
+                scrollViewer.LineDown();
+                scrollViewer.LineDown();
             }
 
             e.Handled = true;

@@ -57,7 +57,7 @@ namespace elvoVo.HomeToolControls
         /// Set true after the first selection change, which is the one caused by loading the
         /// profile, so loading never opens the region picker.
         /// </summary>
-        public bool ChangeTxtB=false;
+        public bool IsRecordModeLoaded=false;
         private ArrayList audioDevicesName = new ArrayList();
 
         public HomeToolSetUppanel()
@@ -188,14 +188,14 @@ namespace elvoVo.HomeToolControls
 
             // Skips the first change, the one made by dataInitialization, so the region picker
             // only opens on a user choice of region mode.
-            if (ChangeTxtB)
+            if (IsRecordModeLoaded)
             {
                 // 30 is passed straight through to StartCaputre together with the last size.
                 if (VideoModeIndex == 1) screenCaputre.StartCaputre(30, lastSize);
             }
             else
             {
-                ChangeTxtB = true;
+                IsRecordModeLoaded = true;
             }
         }
 
@@ -333,7 +333,7 @@ namespace elvoVo.HomeToolControls
             // Full-screen mode overwrites the rectangle written above with zeros, so a later load
             // shows a 0,0,0,0 area.
             if (VideoModeIndex == 0) XMLHelper.WriteXMLValue(userConfigFile, "USER", "VIDEORECT", "0,0,0,0");
-            CompleteMessage.Show("保存成功");
+            CompleteMessage.Show(COMPLETE.SAVE);
         } 
     }
 }

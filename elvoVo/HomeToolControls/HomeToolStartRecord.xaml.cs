@@ -17,7 +17,7 @@ namespace elvoVo.HomeToolControls
         /// <summary>
         /// Static, so every instance shares one countdown value.
         /// </summary>
-        private static int cout=3;
+        private static int count=3;
 
         public HomeToolStartRecord()
         {
@@ -34,7 +34,7 @@ namespace elvoVo.HomeToolControls
         public void Countdown()
         {
             // Resets to 3 before starting, so a countdown restarted midway counts from 3 again.
-            cout = 3;
+            count = 3;
             timer.Start();
         }
         public void Init()
@@ -51,15 +51,15 @@ namespace elvoVo.HomeToolControls
         {
             NoParamDelegate show = () =>
             {
-                if (0 >= cout)
+                if (0 >= count)
                 {
                     timer.Stop();
                     
-                    cout = 3;
+                    count = 3;
                     this.Visibility = Visibility.Collapsed;
                 }
                 else
-                    this.tbTime.Text = "请准备，" + cout-- + "秒后开始录制";
+                    this.tbTime.Text = "请准备，" + count-- + "秒后开始录制";
             };
             this.Dispatcher.BeginInvoke(show);
         }
