@@ -108,7 +108,7 @@ namespace elvoVo
         private Microsoft.Office.Interop.Word.Application wordApp = null;
         private Microsoft.Office.Interop.Word.Document wordDoc = null;
         private Microsoft.Office.Interop.PowerPoint.Application pptApp = null;
-        private Microsoft.Office.Interop.PowerPoint.SlideShowSettings pptSSS = null;
+        private Microsoft.Office.Interop.PowerPoint.SlideShowSettings pptSlideShowSettings = null;
         private Microsoft.Office.Interop.PowerPoint.Presentation pptPresSet = null;
         private Microsoft.Office.Interop.Excel.Application excelApp = null;
         private Microsoft.Office.Interop.Excel.Workbook excelWorkbook = null;
@@ -246,11 +246,11 @@ namespace elvoVo
                    MsoTriState.msoCTrue, MsoTriState.msoFalse, MsoTriState.msoFalse);
 
                     pptApp.Visible = MsoTriState.msoTrue;
-                    pptSSS = pptPresSet.SlideShowSettings;
+                    pptSlideShowSettings = pptPresSet.SlideShowSettings;
                     // The show loops after the last slide, but NextSlide stops at the last slide
                     // on its own.
-                    pptSSS.LoopUntilStopped = MsoTriState.msoTrue;
-                    pptSSS.Run();
+                    pptSlideShowSettings.LoopUntilStopped = MsoTriState.msoTrue;
+                    pptSlideShowSettings.Run();
                     // This is the slide show window, not the PowerPoint main window.
                     // setPPTForeground and hideCourseFile bring it to the front.
                     currentPPTWindow = (IntPtr)pptPresSet.SlideShowWindow.HWND;
@@ -403,9 +403,9 @@ namespace elvoVo
                 pptPresSet = pptApp.Presentations.Open(OfficeFileName,
                  MsoTriState.msoCTrue, MsoTriState.msoFalse, MsoTriState.msoFalse);
 
-                pptSSS = pptPresSet.SlideShowSettings;
-                pptSSS.LoopUntilStopped = MsoTriState.msoTrue;
-                pptSSS.Run();
+                pptSlideShowSettings = pptPresSet.SlideShowSettings;
+                pptSlideShowSettings.LoopUntilStopped = MsoTriState.msoTrue;
+                pptSlideShowSettings.Run();
                 currentPPTWindow = (IntPtr)pptPresSet.SlideShowWindow.HWND;
                 System.Threading.Thread.Sleep(20);
                 _isPPTShow = true;
@@ -442,8 +442,8 @@ namespace elvoVo
                                 break;
                             case PPTModeType.Erase:
                                 bool blnStrokeEraser = !isPointEraserMemory;
-                                switchToErease();
-                                if (blnStrokeEraser) ToswitchToErease();
+                                switchToPointErase();
+                                if (blnStrokeEraser) switchToStrokeErase();
                                 break;
                         }
                     }
@@ -628,8 +628,8 @@ namespace elvoVo
                                     break;
                                 case PPTModeType.Erase:
                                     bool blnStrokeEraser = !isPointEraserMemory;
-                                    switchToErease();
-                                    if (blnStrokeEraser) ToswitchToErease();
+                                    switchToPointErase();
+                                    if (blnStrokeEraser) switchToStrokeErase();
                                     break;
                             }
                         }
@@ -686,8 +686,8 @@ namespace elvoVo
                                     break;
                                 case PPTModeType.Erase:
                                     bool blnStrokeEraser = !isPointEraserMemory;
-                                    switchToErease();
-                                    if (blnStrokeEraser) ToswitchToErease();
+                                    switchToPointErase();
+                                    if (blnStrokeEraser) switchToStrokeErase();
                                     break;
                             }
                         }
@@ -923,7 +923,7 @@ namespace elvoVo
         /// <summary>
         /// 滑动PPT 切换到橡皮线模式（就是可以擦除一条线）
         /// </summary>
-        public void ToswitchToErease()
+        public void switchToStrokeErase()
         {
             if (!_isPPTShow)
             {
@@ -960,7 +960,7 @@ namespace elvoVo
         /// <summary>
         /// 滑动PPT 切换到橡皮
         /// </summary>
-        public void switchToErease()
+        public void switchToPointErase()
         {
             if (!_isPPTShow)
             {
@@ -984,7 +984,7 @@ namespace elvoVo
                     pptBoard.Focus();
                     pptBoard.ToPointErase();
                     // Records point erasing, so callers can tell it apart from the stroke erasing
-                    // set by ToswitchToErease.
+                    // set by switchToStrokeErase.
                     isPointEraserMemory = true;
 
                     CurrentPPTMode = PPTModeType.Erase;
@@ -1287,13 +1287,13 @@ namespace elvoVo
             }
             if (NewMode != null)
             {
-                // EraseByStroke maps to ToswitchToErease, which sets stroke erasing on the board.
+                // EraseByStroke maps to switchToStrokeErase, which sets stroke erasing on the board.
                 // InkAndGesture maps to the highlighter and Ink to the pen. Modes not listed leave
                 // the board unchanged.
                 switch (NewMode)
                 {
                     case System.Windows.Controls.InkCanvasEditingMode.EraseByStroke:
-                        this.ToswitchToErease();
+                        this.switchToStrokeErase();
                         break;
                     case System.Windows.Controls.InkCanvasEditingMode.None:
                         this.switchToMouse();

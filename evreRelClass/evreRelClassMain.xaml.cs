@@ -386,7 +386,7 @@ namespace evreRelClass
                 case ToolBarButtonType.Ereaser:
                     inkBoard.EditingMode = InkCanvasEditingMode.EraseByPoint;
                     popEreaser.IsOpen = true;
-                    if (interOp != null) interOp.switchToErease();
+                    if (interOp != null) interOp.switchToPointErase();
                     break;
                 case ToolBarButtonType.TextInsert:
                     inkBoard.EditingMode = InkCanvasEditingMode.None;
@@ -434,11 +434,11 @@ namespace evreRelClass
             {
                 case "pointE":
                     inkBoard.EditingMode = InkCanvasEditingMode.EraseByPoint;
-                    if (interOp != null) interOp.switchToErease();
+                    if (interOp != null) interOp.switchToPointErase();
                     break;
                 case "lineE":
                     inkBoard.EditingMode = InkCanvasEditingMode.EraseByStroke;
-                    if (interOp != null) interOp.ToswitchToErease();
+                    if (interOp != null) interOp.switchToStrokeErase();
                     break;
                 default:
                     inkBoard.Strokes.Clear();
