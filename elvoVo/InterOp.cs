@@ -429,7 +429,7 @@ namespace elvoVo
                         // below.
                         if (pptBoard.PPTCurrentPage != pptPresSet.SlideShowWindow.View.Slide.SlideIndex)
                         {
-                            pptBoard.PreivousPage();
+                            pptBoard.PreviousPage();
                         }
 
                         switch (CurrentPPTMode)
@@ -615,7 +615,7 @@ namespace elvoVo
                         {
                             if (pptBoard.PPTCurrentPage != pptPresSet.SlideShowWindow.View.Slide.SlideIndex)
                             {
-                                pptBoard.PreivousPage();
+                                pptBoard.PreviousPage();
                             }
 
                             switch (CurrentPPTMode)

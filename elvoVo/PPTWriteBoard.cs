@@ -43,7 +43,7 @@ namespace elvoVo
         /// <summary>
         /// 上一页
         /// </summary>
-        public void PreivousPage()
+        public void PreviousPage()
         {
             GotoPage(PPTCurrentPage - 1);
         }
