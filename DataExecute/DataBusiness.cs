@@ -257,7 +257,7 @@ namespace DataExecute
             try
             {
                 // 获取所有班级列表
-                var currentAllClassDatas = DataControl.GetAllVaildClassData();
+                var currentAllClassDatas = DataControl.GetAllValidClassData();
 
                 DataTable dataTable = DataBaseExecute.CreateClassTable();
 
@@ -578,7 +578,7 @@ namespace DataExecute
             try
             {
                 // 设置当前课程班级
-                CurrentData = DataControl.GetVaildClassDataByIndex(intClassIndex);
+                CurrentData = DataControl.GetValidClassDataByIndex(intClassIndex);
             }
             catch (Exception ex)
             {
@@ -612,7 +612,7 @@ namespace DataExecute
             try
             {
                 // 获取学生列表
-                DataRow[] drStudents = DataControl.GetVaildStudentData((ClassData)CurrentData);
+                DataRow[] drStudents = DataControl.GetValidStudentData((ClassData)CurrentData);
 
                 // 设置学生表格
                 DataTable dtStudent = DataBaseExecute.CreateStudentTable();
@@ -634,12 +634,12 @@ namespace DataExecute
         /// 获取当前课程班级课程表格
         /// </summary>
         /// <returns>课程表格</returns>
-        public static DataTable GetCurrentClassVaildCourse()
+        public static DataTable GetCurrentClassValidCourse()
         {
             try
             {
                 // 获取课程列表
-                DataRow[] drCourses = DataControl.GetVaildCourseData((ClassData)CurrentData);
+                DataRow[] drCourses = DataControl.GetValidCourseData((ClassData)CurrentData);
 
                 // 设置课程表格
                 DataTable dtCourse = DataBaseExecute.CreateCourseTable();

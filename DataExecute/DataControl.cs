@@ -233,7 +233,7 @@ namespace DataExecute
 			try
 			{
 				//获取指定班级的学科表
-				DataTable dtCourseTable = DataControl.GetVaildClassDataByIndex(intClassIndex).Course;
+				DataTable dtCourseTable = DataControl.GetValidClassDataByIndex(intClassIndex).Course;
 				//遍历学科数据表，保存到本地班级信息
 				foreach(DataRow drCourse in dtNewCourse.Rows)
 				{
@@ -255,7 +255,7 @@ namespace DataExecute
 						drCourseDate[DataConstant.NAME] = drCourse["name"];
 						drCourseDate[DataConstant.ENABLED] = "1";
                         // This is the same table as dtCourseTable, looked up again by index.
-                        DataControl.GetVaildClassDataByIndex(intClassIndex).Course.Rows.Add(drCourseDate);
+                        DataControl.GetValidClassDataByIndex(intClassIndex).Course.Rows.Add(drCourseDate);
 					}
 				}
 			}
@@ -270,7 +270,7 @@ namespace DataExecute
         {
             try
             {
-                foreach (DataRow drCourse in DataControl.GetVaildClassDataByIndex(intClassIndex).Course.Rows)
+                foreach (DataRow drCourse in DataControl.GetValidClassDataByIndex(intClassIndex).Course.Rows)
                 {
                     drCourse[DataConstant.ENABLED] = "0";
                 }
@@ -286,7 +286,7 @@ namespace DataExecute
 		{
 			try
 			{
-				DataTable dtStudentTable = DataControl.GetVaildClassDataByIndex(intClassIndex).Student;
+				DataTable dtStudentTable = DataControl.GetValidClassDataByIndex(intClassIndex).Student;
 				//遍历学生数据表，保存到本地班级信息
 				foreach(DataRow drStudent in dtNewStudent.Rows)
 				{
@@ -306,7 +306,7 @@ namespace DataExecute
 						drStudentData[DataConstant.NAME] = drStudent["name"];
 						drStudentData[DataConstant.STUDENT_CODE] = drStudent[DataConstant.STUDENT_CODE];
 						drStudentData[DataConstant.ENABLED] = "1";
-                        DataControl.GetVaildClassDataByIndex(intClassIndex).Student.Rows.Add(drStudentData);
+                        DataControl.GetValidClassDataByIndex(intClassIndex).Student.Rows.Add(drStudentData);
 					}
 				}
 			}
@@ -321,7 +321,7 @@ namespace DataExecute
         {
             try
             {
-                foreach (DataRow drStudent in DataControl.GetVaildClassDataByIndex(intClassIndex).Student.Rows)
+                foreach (DataRow drStudent in DataControl.GetValidClassDataByIndex(intClassIndex).Student.Rows)
                 {
                     drStudent[DataConstant.ENABLED] = "0";
                 }
@@ -346,7 +346,7 @@ namespace DataExecute
             }
         }
         
-        internal static List<ClassData> GetAllVaildClassData()//获取所有可用班级数据
+        internal static List<ClassData> GetAllValidClassData()//获取所有可用班级数据
         {
             List<ClassData> list;
             try
@@ -357,23 +357,23 @@ namespace DataExecute
             }
             catch (Exception ex)
             {
-                zalneDorController.GetInstance().WriteErrorLog("GetAllVaildClassData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetAllValidClassData", ex.Message);
                 throw new Exception("获取所有班级数据失败：" + ex.Message);
             }
             return list;
         }
 
-        internal static ClassData GetVaildClassDataByIndex(int intClassIndex)//获取指定序号班级数据
+        internal static ClassData GetValidClassDataByIndex(int intClassIndex)//获取指定序号班级数据
         {
             try
             {
                 // The index counts valid classes only. An index out of range is rethrown as a
                 // general Exception.
-                return DataControl.GetAllVaildClassData()[intClassIndex];
+                return DataControl.GetAllValidClassData()[intClassIndex];
             }
             catch (Exception ex)
             {
-                zalneDorController.GetInstance().WriteErrorLog("GetVaildClassDataByIndex", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetValidClassDataByIndex", ex.Message);
                 throw new Exception("获取班级数据失败：" + ex.Message);
             }
         }
@@ -393,7 +393,7 @@ namespace DataExecute
             return classdata;
         }
         
-        internal static DataRow[] GetVaildCourseData(ClassData classData)//获取班级可用学科数据
+        internal static DataRow[] GetValidCourseData(ClassData classData)//获取班级可用学科数据
 		{
 			try
 			{
@@ -401,7 +401,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                zalneDorController.GetInstance().WriteErrorLog("GetVaildCourseData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetValidCourseData", ex.Message);
                 throw new Exception("获取学科数据失败：" + ex.Message);
 			}
 		}
@@ -422,7 +422,7 @@ namespace DataExecute
             }
         }
 
-        internal static DataRow[] GetVaildStudentData(ClassData classData)//获取班级可用学生数据
+        internal static DataRow[] GetValidStudentData(ClassData classData)//获取班级可用学生数据
 		{
 			try
 			{
@@ -430,7 +430,7 @@ namespace DataExecute
 			}
 			catch(Exception ex)
 			{
-                zalneDorController.GetInstance().WriteErrorLog("GetVaildStudentData", ex.Message);
+                zalneDorController.GetInstance().WriteErrorLog("GetValidStudentData", ex.Message);
                 throw new Exception("获取学生数据失败：" + ex.Message);
 			}
 		}
@@ -525,7 +525,7 @@ namespace DataExecute
                 //新建课程数据，保存课程名、课程日期、班级信息到用户数据结构中
                 TeachData teachData = new TeachData();
                 //获取班级数据
-                ClassData classData = DataControl.GetVaildClassDataByIndex(intClassIndex);
+                ClassData classData = DataControl.GetValidClassDataByIndex(intClassIndex);
                 teachData.ClassID = classData.ClassID;
                 teachData.ClassName = classData.Name;
                 // A course index of -1 or less means no subject was chosen, so CourseID and
@@ -533,7 +533,7 @@ namespace DataExecute
                 if (intCourseIndex > -1)
                 {
                     //获取学科数据（序号为可用学科中的序号）
-                    DataRow dr = DataControl.GetVaildCourseData(classData)[intCourseIndex];
+                    DataRow dr = DataControl.GetValidCourseData(classData)[intCourseIndex];
                     teachData.CourseID = dr[DataConstant.COURSEID].ToString();
                     teachData.CourseName = dr[DataConstant.NAME].ToString();
                 }

@@ -126,7 +126,7 @@ namespace Tests
             DataBusiness.UpdateClassStudents(index, students);
 
             DataBusiness.SetCurrentClassByIndex(index);
-            Assert.Equal(new[] { "物理" }, DataBusiness.GetCurrentClassVaildCourse().AsEnumerable().Select(r => r[DataConstant.NAME].ToString()));
+            Assert.Equal(new[] { "物理" }, DataBusiness.GetCurrentClassValidCourse().AsEnumerable().Select(r => r[DataConstant.NAME].ToString()));
             Assert.Equal(new[] { "王五" }, DataBusiness.GetCurrentClassStudent().AsEnumerable().Select(r => r[DataConstant.NAME].ToString()));
 
             string lesson = NewName("online");
