@@ -261,7 +261,7 @@ namespace elvoVo.HomeToolControls
             IsMouseCapture = ckbRecordMouse.IsChecked;
         }
 
-        private void lbShotcutKeySetUp_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void lbShortcutKeySetUp_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
 
         }
