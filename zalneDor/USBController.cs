@@ -66,7 +66,7 @@ namespace zalneDor
             spUSB.ReadBufferSize = 1024 * 16;
             // Sets a half-second read timeout on the port.
             spUSB.ReadTimeout = 500;          //连接测试等待0.5秒
-            // 初始化USBWather
+            // 初始化USBWatcher
             CreateUSBWatcher();
         }
 
